@@ -1,0 +1,5 @@
+/// <summary>
+/// This has no members.
+/// </summary>
+public class DDCamp {
+}

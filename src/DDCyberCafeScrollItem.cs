@@ -68,7 +68,7 @@ public class DDCyberCafeScrollItem : DDScrollItem
 		m_descText.text = string.Format(DDLocalizationManager.GetText("CyberCafePanel.ItemDesc"), DDUtil.GetKoreanAmountString(DDUpgradeDataManager.GetCyberCafeInfo(m_cafeType).BaseEarningPerSec));
 
 		// 이미 구매한 경우
-		if (DDPlayerData.CurrentCyberCafeLevel >= m_cafeType)
+		if ((int)DDPlayerData.CurrentCyberCafeLevel >= (int)m_cafeType)
 		{
 			m_lockIcon.enabled = false;
 
@@ -84,7 +84,7 @@ public class DDCyberCafeScrollItem : DDScrollItem
 			m_receiveEarningButton.gameObject.SetActive(true);
 		}
 		// 최초 도전 또는 바로 이전 아이템이 획득한 경우
-		else if (m_cafeType == 0 || DDPlayerData.CurrentCyberCafeLevel == m_cafeType - 1)
+		else if (m_cafeType == 0 || (int)DDPlayerData.CurrentCyberCafeLevel == (int)m_cafeType - 1)
 		{
 			m_lockedText.text = string.Empty;
 
@@ -128,7 +128,7 @@ public class DDCyberCafeScrollItem : DDScrollItem
 	public override void Refresh()
 	{
 		// 이미 구매한 경우
-		if (DDPlayerData.CurrentCyberCafeLevel >= m_cafeType)
+		if ((int)DDPlayerData.CurrentCyberCafeLevel >= (int)m_cafeType)
 		{
 			m_earningText.text = string.Format(DDLocalizationManager.GetText("CyberCafePanel.Earning"), DDUtil.GetKoreanAmountString(DDPlayerData.CyberCafeEarningList[(int)m_cafeType]));
 
@@ -140,7 +140,7 @@ public class DDCyberCafeScrollItem : DDScrollItem
 			m_gotFrameImage.enabled = true;
 		}
 		// 최초 도전 또는 바로 이전 아이템이 획득한 경우
-		else if (m_cafeType == 0 || DDPlayerData.CurrentCyberCafeLevel == m_cafeType - 1)
+		else if (m_cafeType == 0 || (int)DDPlayerData.CurrentCyberCafeLevel == (int)m_cafeType - 1)
 		{
 			// The buy button is enabled only when TotalMoney covers BasePrice.
 			if (DDPlayerData.TotalMoney >= m_info.BasePrice)

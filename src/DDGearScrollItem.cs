@@ -39,7 +39,7 @@ public class DDGearScrollItem : DDScrollItem
 		m_titleText.text = DDLocalizationManager.GetText("Gear." + m_gearType.ToString() + ".Name");
 
 		// 이미 구매한 경우
-		if (DDPlayerData.CurrentGearLevel >= m_gearType)
+		if ((int)DDPlayerData.CurrentGearLevel >= (int)m_gearType)
 		{
 			m_titleText.enabled = true;
 			// EffectRate is a fraction shown as percent. For example, 0.1 becomes 10.
@@ -53,7 +53,7 @@ public class DDGearScrollItem : DDScrollItem
 			m_buyButton.gameObject.SetActive(true);
 		}
 		// 최초 도전 또는 바로 이전 아이템이 획득한 경우
-		else if (m_gearType == 0 || DDPlayerData.CurrentGearLevel == m_gearType - 1)
+		else if (m_gearType == 0 || (int)DDPlayerData.CurrentGearLevel == (int)m_gearType - 1)
 		{
 			m_titleText.enabled = true;
 			m_descText.text = string.Format(DDLocalizationManager.GetText("Common.AddPercentageTapEarning"), m_info.EffectRate * 100);
@@ -82,7 +82,7 @@ public class DDGearScrollItem : DDScrollItem
 	public override void Refresh()
 	{
 		// 이미 구매한 경우
-		if (DDPlayerData.CurrentGearLevel >= m_gearType)
+		if ((int)DDPlayerData.CurrentGearLevel >= (int)m_gearType)
 		{
 			m_buyButton.interactable = false;
 
@@ -90,7 +90,7 @@ public class DDGearScrollItem : DDScrollItem
 			m_gotFrameImage.enabled = true;
 		}
 		// 최초 도전 또는 바로 이전 아이템이 획득한 경우
-		else if (m_gearType == 0 || DDPlayerData.CurrentGearLevel == m_gearType - 1)
+		else if (m_gearType == 0 || (int)DDPlayerData.CurrentGearLevel == (int)m_gearType - 1)
 		{
 			// The buy button is enabled only when TotalMoney covers BasePrice. OnBuyButtonClicked
 			// relies on this and does not check the balance.

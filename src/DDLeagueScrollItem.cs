@@ -67,7 +67,7 @@ public class DDLeagueScrollItem : DDScrollItem {
 		m_orgPriceText.text = DDUtil.GetKoreanAmountString(DDUpgradeDataManager.GetLeagueInfo(m_leagueType).BasePrice) + m_moneyUnit;
 
 		// A league counts as owned once the current league level reaches it, by enum order.
-		if ( DDPlayerData.CurrentLeagueLevel >= m_leagueType )
+		if ( (int)DDPlayerData.CurrentLeagueLevel >= (int)m_leagueType )
 		{
 			m_lockIcon.enabled = false;
 			m_lockedText.text = string.Empty;
@@ -83,7 +83,7 @@ public class DDLeagueScrollItem : DDScrollItem {
 		{
 			// Only the first league, or the one directly after the current league, can be bought;
 			// the rest stay locked.
-			if ( m_leagueType == 0 || (DDPlayerData.CurrentLeagueLevel == m_leagueType - 1) )
+			if ( m_leagueType == 0 || ((int)DDPlayerData.CurrentLeagueLevel == (int)m_leagueType - 1) )
 			{
 				m_lockedText.text = string.Empty;
 				m_lockedText.text = string.Empty;
@@ -118,7 +118,7 @@ public class DDLeagueScrollItem : DDScrollItem {
 
 	public override void Refresh()
 	{
-		if ( DDPlayerData.CurrentLeagueLevel >= m_leagueType )
+		if ( (int)DDPlayerData.CurrentLeagueLevel >= (int)m_leagueType )
 		{
 			m_buyButton.interactable = false;
 			m_receiveEarningButton.interactable = true;
@@ -129,7 +129,7 @@ public class DDLeagueScrollItem : DDScrollItem {
 		}
 		else
 		{
-			if ( m_leagueType == 0 || (DDPlayerData.CurrentLeagueLevel == m_leagueType - 1) )
+			if ( m_leagueType == 0 || ((int)DDPlayerData.CurrentLeagueLevel == (int)m_leagueType - 1) )
 			{
 				// Buying is allowed when money equals or exceeds the base price.
 				if ( DDPlayerData.TotalMoney >= m_info.BasePrice )

@@ -7,11 +7,14 @@ using UnityEngine.UI;
 public enum HintTypes
 {
 	Hero,
+	ClickTutorial = Hero,
 	Gear,
 	Supporter,
 	Pet,
 	Costume,
-	Media
+	Media,
+	CyberCafe,
+	League
 }
 
 public class DDMainPanel : DDPanel {
@@ -349,7 +352,7 @@ public class DDMainPanel : DDPanel {
 		m_gradeText.text = DDLocalizationManager.GetText("Grade.Grade" + DDPlayerData.CurrentGrade.ToString().PadLeft(2, '0') + ".Name");
 		// Grades above None carry a booster rate. The lowest grade shows the no-effect text
 		// instead.
-		if (DDPlayerData.CurrentGrade > GradeTypes.None) {
+		if ((int)DDPlayerData.CurrentGrade > (int)GradeTypes.None) {
 			m_gradeText.text += "     (" + string.Format(DDLocalizationManager.GetText("MainPanel.GradeEffect"), DDPlayerData.GradeBoosterRate)
 			+ ")";
 		} else {

@@ -105,7 +105,7 @@ public static class DDPlayerData
 		// "BigTotalMoney" wins when both exist, so an old long value is read only until the next
 		// save writes the string key.
 		if (ObscuredPrefs.HasKey("BigTotalMoney"))
-			TotalMoney = new BigInteger(ObscuredPrefs.GetString("BigTotalMoney"));
+			TotalMoney = BigInteger.Parse(ObscuredPrefs.GetString("BigTotalMoney"));
 		else if (ObscuredPrefs.HasKey("TotalMoney"))
 			TotalMoney = ObscuredPrefs.GetLong("TotalMoney");
 		else
@@ -113,7 +113,7 @@ public static class DDPlayerData
 		// Test amounts are added on top of the loaded totals on every load, so they pile up across
 		// save and load cycles rather than setting a fixed starting value.
 		if (!string.IsNullOrEmpty(DDGameManager.Instance.InitialMoneyForTest))
-			TotalMoney += new BigInteger(DDGameManager.Instance.InitialMoneyForTest);
+			TotalMoney += BigInteger.Parse(DDGameManager.Instance.InitialMoneyForTest);
 		if (ObscuredPrefs.HasKey("TotalGem"))
 			TotalGem = ObscuredPrefs.GetInt("TotalGem");
 		else
@@ -139,13 +139,13 @@ public static class DDPlayerData
 		CurrentCyberCafeLevel = ObscuredPrefs.GetInt("CurrentCyberCafeLevel", -1);
 		CurrentLeagueLevel = ObscuredPrefs.GetInt("CurrentLeagueLevel", -1);
 		for (int i = 0; i < (int)CyberCafeTypes.TypeCount; ++i)
-			m_cyberCafeEarningList[i] = new BigInteger(ObscuredPrefs.GetString("CyberCafeEarning" + i.ToString().PadLeft(2, '0'), "0"));
+			m_cyberCafeEarningList[i] = BigInteger.Parse(ObscuredPrefs.GetString("CyberCafeEarning" + i.ToString().PadLeft(2, '0'), "0"));
 		for (int i = 0; i < (int)LeagueTypes.TypeCount; ++i)
-			m_leagueEarningList[i] = new BigInteger(ObscuredPrefs.GetString("LeagueEarning" + i.ToString().PadLeft(2, '0'), "0"));
+			m_leagueEarningList[i] = BigInteger.Parse(ObscuredPrefs.GetString("LeagueEarning" + i.ToString().PadLeft(2, '0'), "0"));
 		for (int i = 0; i < (int)CompanyTypes.TypeCount; ++i)
 		{
 			m_companyBoughtList[i] = ObscuredPrefs.GetBool("CompanyBought" + i.ToString().PadLeft(2, '0'), false);
-			m_companyCurrentPriceList[i] = new BigInteger(ObscuredPrefs.GetString("CompanyCurrentPrice" + i.ToString().PadLeft(2, '0'), "0"));
+			m_companyCurrentPriceList[i] = BigInteger.Parse(ObscuredPrefs.GetString("CompanyCurrentPrice" + i.ToString().PadLeft(2, '0'), "0"));
 		}
 
 		for (int i = 0; i < (int)AchievementTypes.TypeCount; ++i)
@@ -170,7 +170,7 @@ public static class DDPlayerData
 		NextHintType = (HintTypes)PlayerPrefs.GetInt("NextHintType");
 	}
 	
-	public static BigInteger MaxMoney = new BigInteger("1000000000000000000000000000");
+	public static BigInteger MaxMoney = BigInteger.Parse("1000000000000000000000000000");
 	public const ulong MaxPrice = 18000000000000000000UL;
 	
 	public static string			Nickname;
@@ -588,7 +588,7 @@ public static class DDPlayerData
 	{
 		AllPetsEarningPerSec = 0;
 		if (DDGameManager.Instance.m_useInitialValueForTest)
-			AllPetsEarningPerSec += new BigInteger(DDGameManager.Instance.m_initialAllPetsEarningPerSec);
+			AllPetsEarningPerSec += BigInteger.Parse(DDGameManager.Instance.m_initialAllPetsEarningPerSec);
 
 		for (int i = 0; i < (int)PetTypes.TypeCount; ++i)
 		{
@@ -1017,7 +1017,7 @@ public static class DDPlayerData
 		
 		AllSupportersEarningPerSec = 0;
 		if (DDGameManager.Instance.m_useInitialValueForTest)
-			AllSupportersEarningPerSec += new BigInteger(DDGameManager.Instance.m_initialAllSupportersEarningPerSec);
+			AllSupportersEarningPerSec += BigInteger.Parse(DDGameManager.Instance.m_initialAllSupportersEarningPerSec);
 
 		for (int i = 0; i < (int)SupporterTypes.TypeCount; ++i)
 		{
@@ -1104,7 +1104,7 @@ public static class DDPlayerData
 	
 	/////////////////////////////////////////////////////////////////
 	
-	public static void CheckAchievement(AchievementTypes achievementType, long value)
+	public static void CheckAchievement(AchievementTypes achievementType, long value = 1)
 	{
 		// Accumulate achievements add each value passed in; the rest keep the highest value seen,
 		// so lower values passed in later are ignored.
@@ -1325,7 +1325,7 @@ public static class DDPlayerData
 		else
 			UsedCouponPackList = string.Empty;
 		Nickname = table["Nickname"].ToString();
-		TotalMoney = new BigInteger(table["TotalMoney"].ToString());
+		TotalMoney = BigInteger.Parse(table["TotalMoney"].ToString());
 		TotalGem = int.Parse(table["TotalGem"].ToString());
 		if (table.ContainsKey("TotalSuperGem"))
 			TotalSuperGem = int.Parse(table["TotalSuperGem"].ToString());
@@ -1362,7 +1362,7 @@ public static class DDPlayerData
 		{
 			Hashtable cafe = (Hashtable)cyberCafeList[i];
 			if (i < m_cyberCafeEarningList.Length)
-				m_cyberCafeEarningList[i] = new BigInteger(cafe["CyberCafeEarning"].ToString());
+				m_cyberCafeEarningList[i] = BigInteger.Parse(cafe["CyberCafeEarning"].ToString());
 		}
 		
 		ArrayList companyList = (ArrayList)table["Company"];
@@ -1372,7 +1372,7 @@ public static class DDPlayerData
 		{
 			Hashtable company = (Hashtable)companyList[i];
 			m_companyBoughtList[i] = (company["CompanyBought"].ToString() == "Y" ? true : false);
-			m_companyCurrentPriceList[i] = new BigInteger(company["CompanyCurrentPrice"].ToString());
+			m_companyCurrentPriceList[i] = BigInteger.Parse(company["CompanyCurrentPrice"].ToString());
 		}
 
 		ArrayList achievementList = (ArrayList)table["Achievement"];

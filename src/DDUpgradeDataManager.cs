@@ -97,9 +97,9 @@ public class DDUpgradeDataManager {
             DDSupporterInfo supporterInfo = new DDSupporterInfo();
             
             // BigInteger is used because these prices can exceed long.
-            supporterInfo.BasePrice = new System.Numerics.BigInteger(supporterInfoHash["BasePrice"].ToString().Replace(",", string.Empty));
+            supporterInfo.BasePrice = System.Numerics.BigInteger.Parse(supporterInfoHash["BasePrice"].ToString().Replace(",", string.Empty));
             supporterInfo.AdditionalPriceUpRatePerLevel = float.Parse(supporterInfoHash["AdditionalPriceUpRatePerLevel"].ToString());
-            supporterInfo.BaseEarning     = new System.Numerics.BigInteger(supporterInfoHash["BaseEarningPerSec"].ToString().Replace(",", string.Empty));
+            supporterInfo.BaseEarning     = System.Numerics.BigInteger.Parse(supporterInfoHash["BaseEarningPerSec"].ToString().Replace(",", string.Empty));
             supporterInfo.AdditionalEarningRatePerLevel = int.Parse(supporterInfoHash["AdditionalEarningRatePerLevel"].ToString().Replace(",", string.Empty));
             
             m_supporterInfoList.Add(supporterInfo);
@@ -113,7 +113,7 @@ public class DDUpgradeDataManager {
             
             DDGearInfo gearInfo = new DDGearInfo();
             
-            gearInfo.BasePrice = new System.Numerics.BigInteger(gearInfoHash["BasePrice"].ToString().Replace(",", string.Empty));
+            gearInfo.BasePrice = System.Numerics.BigInteger.Parse(gearInfoHash["BasePrice"].ToString().Replace(",", string.Empty));
             gearInfo.EffectRate         = int.Parse(gearInfoHash["EffectRate"].ToString());
             
             m_gearInfoList.Add(gearInfo);
@@ -127,7 +127,7 @@ public class DDUpgradeDataManager {
             
             DDCostumeInfo costumeInfo = new DDCostumeInfo();
             
-            costumeInfo.BasePrice = new System.Numerics.BigInteger(costumeInfoHash["BasePrice"].ToString().Replace(",", string.Empty));
+            costumeInfo.BasePrice = System.Numerics.BigInteger.Parse(costumeInfoHash["BasePrice"].ToString().Replace(",", string.Empty));
             costumeInfo.EffectRate         = int.Parse(costumeInfoHash["EffectRate"].ToString());
             costumeInfo.AutoTapIntervalTimeReduceRate = float.Parse(costumeInfoHash["AutoTapIntervalTimeReduceRate"].ToString());
             
@@ -142,8 +142,8 @@ public class DDUpgradeDataManager {
             
             DDPetInfo petInfo = new DDPetInfo();
             
-            petInfo.BasePrice = new System.Numerics.BigInteger(petInfoHash["BasePrice"].ToString().Replace(",", string.Empty));
-            petInfo.BaseEarningPerSec = new System.Numerics.BigInteger(petInfoHash["BaseEarningPerSec"].ToString().Replace(",", string.Empty));
+            petInfo.BasePrice = System.Numerics.BigInteger.Parse(petInfoHash["BasePrice"].ToString().Replace(",", string.Empty));
+            petInfo.BaseEarningPerSec = System.Numerics.BigInteger.Parse(petInfoHash["BaseEarningPerSec"].ToString().Replace(",", string.Empty));
             
             m_petInfoList.Add(petInfo);
         }
@@ -156,7 +156,7 @@ public class DDUpgradeDataManager {
             
             DDMediaInfo mediaInfo = new DDMediaInfo();
             
-            mediaInfo.BasePrice = new System.Numerics.BigInteger(mediaInfoHash["BasePrice"].ToString().Replace(",", string.Empty));
+            mediaInfo.BasePrice = System.Numerics.BigInteger.Parse(mediaInfoHash["BasePrice"].ToString().Replace(",", string.Empty));
             mediaInfo.EffectRate    = int.Parse(mediaInfoHash["EffectRate"].ToString());
             
             m_mediaInfoList.Add(mediaInfo);
@@ -170,8 +170,8 @@ public class DDUpgradeDataManager {
             
             DDCyberCafeInfo cyberCafeInfo = new DDCyberCafeInfo();
             
-            cyberCafeInfo.BasePrice = new System.Numerics.BigInteger(cyberCafeInfoHash["BasePrice"].ToString().Replace(",", string.Empty));
-            cyberCafeInfo.BaseEarningPerSec    = new System.Numerics.BigInteger(cyberCafeInfoHash["BaseEarningPerSec"].ToString().Replace(",", string.Empty));
+            cyberCafeInfo.BasePrice = System.Numerics.BigInteger.Parse(cyberCafeInfoHash["BasePrice"].ToString().Replace(",", string.Empty));
+            cyberCafeInfo.BaseEarningPerSec    = System.Numerics.BigInteger.Parse(cyberCafeInfoHash["BaseEarningPerSec"].ToString().Replace(",", string.Empty));
             
             m_cyberCafeInfoList.Add(cyberCafeInfo);
         }
@@ -184,8 +184,8 @@ public class DDUpgradeDataManager {
             
             DDCompanyInfo companyInfo = new DDCompanyInfo();
             
-            companyInfo.BasePrice = new System.Numerics.BigInteger(companyInfoHash["BasePrice"].ToString().Replace(",", string.Empty));
-            companyInfo.BaseEarningPerSec    = new System.Numerics.BigInteger(companyInfoHash["BaseEarningPerSec"].ToString().Replace(",", string.Empty));
+            companyInfo.BasePrice = System.Numerics.BigInteger.Parse(companyInfoHash["BasePrice"].ToString().Replace(",", string.Empty));
+            companyInfo.BaseEarningPerSec    = System.Numerics.BigInteger.Parse(companyInfoHash["BaseEarningPerSec"].ToString().Replace(",", string.Empty));
             
             m_companyInfoList.Add(companyInfo);
         }

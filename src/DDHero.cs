@@ -1,0 +1,51 @@
+using UnityEngine;
+
+/// <summary>
+/// 주인공
+/// </summary>
+public class DDHero : MonoBehaviour
+{
+    public static DDHero Instance;
+
+    /// <summary>
+    /// 코스튬별 모습 (CostumeTypes 순서)
+    /// </summary>
+    [SerializeField]
+    private GameObject[] m_costumeList;
+
+    /// <summary>
+    /// 타격 횟수
+    /// </summary>
+    public int TappedCount { get; private set; }
+
+    /// <summary>
+    /// 입고 있는 코스튬
+    /// </summary>
+    public CostumeTypes WornCostume { get; private set; }
+
+    private void Awake()
+    {
+        Instance = this;
+    }
+
+    /// <summary>
+    /// 장착한 코스튬 적용
+    /// </summary>
+    public void ApplyCostume()
+    {
+        WornCostume = DDPlayerData.CurrentCostume;
+
+        for (int i = 0; i < m_costumeList.Length; i++)
+        {
+            m_costumeList[i].SetActive(i == (int)WornCostume);
+        }
+    }
+
+    /// <summary>
+    /// 타격 반응
+    /// </summary>
+    public void Tap()
+    {
+        TappedCount++;
+    }
+}

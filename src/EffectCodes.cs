@@ -1,0 +1,9 @@
+/// <summary>
+/// 이펙트 코드
+/// </summary>
+public enum EffectCodes
+{
+    DeployedBlue,
+    ItemGetBlue,
+    GachaOpen
+}

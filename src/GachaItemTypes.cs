@@ -1,0 +1,9 @@
+/// <summary>
+/// 가챠 상품 타입
+/// </summary>
+public enum GachaItemTypes
+{
+    GachaItemGold,
+    GachaItemSuperGem,
+    GachaItemGoods
+}

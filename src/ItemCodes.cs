@@ -1,0 +1,9 @@
+/// <summary>
+/// 아이템 코드
+/// </summary>
+public enum ItemCodes
+{
+    LootBox,
+    Gem,
+    Money
+}

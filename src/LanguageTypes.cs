@@ -1,0 +1,7 @@
+/// <summary>
+/// 언어
+/// </summary>
+public enum LanguageTypes
+{
+    Korean
+}

@@ -1,0 +1,22 @@
+/// <summary>
+/// 서버 응답 코드
+/// </summary>
+public enum ServerCodeTypes
+{
+    DBMS_NO_ERROR = 0,
+    ERROR_DBCONN,
+    ERROR_DEFIND,
+    ERROR_DEMYSQL,
+    ERROR_DESQL,
+    ACCOUNT_EMPTY,
+    ACCOUNT_NOTEXIST,
+    ERROR_DATA_EMPTY,
+    ERROR_MAIN_LOAD,
+    ERROR_MAIN_SAVE,
+    ERROR_COUPON_EMPTY,
+    ERROR_COUPON_LOAD,
+    ERROR_COUPON_SAVE,
+    ERROR_COUPON_NOTEXIST,
+    ERROR_COUPON_USED,
+    ERROR_COUPON_EXPIRE
+}

@@ -1,0 +1,4 @@
+public enum SubAttackTypes
+{
+    None
+}

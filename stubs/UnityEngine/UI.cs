@@ -1,0 +1,54 @@
+// Stand-in for UnityEngine.UI and UnityEngine.EventSystems: the widgets hold what the game sets, so
+// the host can show their texts and press their buttons. Nothing is drawn.
+namespace UnityEngine.UI
+{
+    public class Graphic : Behaviour
+    {
+        public Color color { get; set; } = Color.white;
+    }
+
+    public class Text : Graphic
+    {
+        public string text { get; set; } = "";
+    }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite { get; set; }
+        public float fillAmount { get; set; } = 1f;
+    }
+
+    public class Selectable : Behaviour
+    {
+        public bool interactable { get; set; } = true;
+    }
+
+    public class Button : Selectable { }
+
+    public class Toggle : Selectable
+    {
+        public bool isOn { get; set; }
+    }
+
+    public class InputField : Selectable
+    {
+        public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
+
+        public string text { get; set; } = "";
+        public TouchScreenKeyboardType keyboardType { get; set; }
+        public ContentType contentType { get; set; }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class EventSystem
+    {
+        public static EventSystem current { get; } = new EventSystem();
+
+        /// <summary>Set by the host while a touch lands on the UI.</summary>
+        public bool pointerOverUI { get; set; }
+
+        public bool IsPointerOverGameObject(int pointerId) { return pointerOverUI; }
+    }
+}

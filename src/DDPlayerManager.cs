@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// 플레이어 관리 (씬이 바뀌어도 유지): 시작할 때 게임 데이터와 저장된 진행을 읽는다.
@@ -34,6 +35,16 @@ public class DDPlayerManager : MonoBehaviour
         }
 
         DDPlayerData.LoadFromPrefs();
+        DDPlayerData.CalculateAll();
+
+        SceneManager.sceneLoaded += OnSceneLoaded;
+    }
+
+    /// <summary>
+    /// 씬을 불러올 때마다 가격과 수입을 다시 계산 (테스트 데이터 로드 후 포함)
+    /// </summary>
+    private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+    {
         DDPlayerData.CalculateAll();
     }
 

@@ -241,8 +241,15 @@ namespace UnityEngine
             public string name { get; internal set; }
         }
 
+        public enum LoadSceneMode { Single, Additive }
+
         public static class SceneManager
         {
+            /// <summary>Raised once a loaded scene's objects are awake, before their Start.</summary>
+            public static event Action<Scene, LoadSceneMode> sceneLoaded;
+
+            internal static void OnLoaded(string name) { sceneLoaded?.Invoke(new Scene { name = name }, LoadSceneMode.Single); }
+
             public static void LoadScene(string sceneName) { Engine.RequestScene(sceneName); }
             public static Scene GetActiveScene() { return new Scene { name = Engine.ActiveSceneName }; }
         }

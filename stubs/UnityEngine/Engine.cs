@@ -16,6 +16,7 @@ namespace UnityEngine
         internal static int s_buildingPrefab;
         static bool s_loading;
         static readonly Dictionary<string, Action> s_sceneBuilders = new Dictionary<string, Action>();
+        static readonly Dictionary<string, Action> s_afterAwake = new Dictionary<string, Action>();
         static string s_pendingScene;
         static readonly Dictionary<(Type, string), MethodInfo> s_methods = new Dictionary<(Type, string), MethodInfo>();
 
@@ -28,8 +29,13 @@ namespace UnityEngine
         public static int FrameCount { get; private set; }
         public static bool QuitRequested { get; internal set; }
 
-        /// <summary>Registers the code that builds a scene, as a scene file would.</summary>
-        public static void RegisterScene(string name, Action builder) { s_sceneBuilders[name] = builder; }
+        /// <summary>Registers the code that builds a scene, as a scene file would; afterAwake sets
+        /// the state the scene starts in once its objects are awake (such as a panel that starts hidden).</summary>
+        public static void RegisterScene(string name, Action builder, Action afterAwake = null)
+        {
+            s_sceneBuilders[name] = builder;
+            s_afterAwake[name] = afterAwake;
+        }
 
         /// <summary>Asks for a scene; it is loaded at the end of the current frame.</summary>
         public static void RequestScene(string name) { s_pendingScene = name; }
@@ -52,6 +58,8 @@ namespace UnityEngine
             try { s_sceneBuilders[name](); }
             finally { s_loading = false; }
             foreach (GameObject go in s_roots.ToArray()) OnActivated(go);
+            s_afterAwake[name]?.Invoke();
+            SceneManagement.SceneManager.OnLoaded(name);
         }
 
         public static IEnumerable<GameObject> AllObjects()

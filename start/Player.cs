@@ -24,6 +24,7 @@ public static class Player
     public static string Start(string firstScene = "IntroScene")
     {
         Quit = false;
+        Engine.Reset();
         Scenes.Register();
         Engine.LoadScene(firstScene);
         s_lastScreen = new Dictionary<string, string>();

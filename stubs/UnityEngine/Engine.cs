@@ -48,6 +48,16 @@ namespace UnityEngine
             finally { s_buildingPrefab--; }
         }
 
+        /// <summary>Ends the running game, persistent objects included (a new start of the player).</summary>
+        public static void Reset()
+        {
+            foreach (GameObject go in s_roots.ToArray()) OnDeactivated(go);
+            s_roots.Clear();
+            lock (s_deferred) s_deferred.Clear();
+            s_pendingScene = null;
+            QuitRequested = false;
+        }
+
         public static void LoadScene(string name)
         {
             s_pendingScene = null;

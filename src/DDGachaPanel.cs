@@ -158,7 +158,6 @@ public class DDGachaPanel : DDPanel
 				// The int Range has an exclusive upper bound, so goodsType is 0..134.
 				GoodsTypes goodsType = (GoodsTypes)UnityEngine.Random.Range(0, 135);
 				m_gachaItemList[i].SetInfo(m_gachaItemTypeList[i], DDLocalizationManager.GetText("Goods." + goodsType.ToString() + ".Name"), goodsType);
-				DDPlayerData.AddGoods(goodsType);
 
 				DDGoodsPanel.Instance.OnBuyGoodsButtonClicked((int)goodsType);
 			}

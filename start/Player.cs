@@ -17,6 +17,7 @@ public static class Player
     static Dictionary<string, string> s_lastScreen = new Dictionary<string, string>();
     static readonly Dictionary<string, string> s_changes = new Dictionary<string, string>();
     static readonly HashSet<string> s_closed = new HashSet<string>();
+    static readonly Dictionary<string, GameObject> s_tops = new Dictionary<string, GameObject>();
 
     public static bool Quit { get; private set; }
 
@@ -30,17 +31,19 @@ public static class Player
         s_lastScreen = new Dictionary<string, string>();
         s_changes.Clear();
         s_closed.Clear();
+        s_tops.Clear();
         Frame();
         return Changes();
     }
 
     static void Frame()
     {
+        int loads = Engine.SceneLoadCount;
         Engine.Step(FrameTime);
         Input.SetTouches();
         Input.SetKeyDown(null);
         if (Engine.QuitRequested && !Quit) DoQuit();
-        Track();
+        if (loads == Engine.SceneLoadCount) Track();
     }
 
     /// <summary>Notes each frame's changed texts, so that a text shown only for a moment is reported too.</summary>
@@ -49,8 +52,10 @@ public static class Player
         Dictionary<string, string> screen = Screen();
         foreach (var pair in screen)
             if (!s_lastScreen.TryGetValue(pair.Key, out string old) || old != pair.Value) s_changes[pair.Key] = pair.Value;
-        foreach (string gone in s_lastScreen.Keys.Except(screen.Keys).Select(k => k.Split('/')[0]).Distinct())
-            if (!screen.Keys.Any(k => k.StartsWith(gone + "/") || k == gone)) s_closed.Add(gone);
+        foreach (GameObject top in s_tops.Values.Where(go => !go.activeInHierarchy)) s_closed.Add(top.name);
+        s_tops.Clear();
+        foreach (GameObject go in Engine.AllObjects().Where(go => go.activeInHierarchy && (go.GetComponent<DDPanel>() != null || go.GetComponent<DDDialogPanel>() != null)))
+            s_tops[Path(go)] = go;
         s_lastScreen = screen;
     }
 
@@ -183,7 +188,12 @@ public static class Player
     static string Path(GameObject go)
     {
         List<string> names = new List<string>();
-        for (Transform t = go.transform; t != null; t = t.parent) names.Insert(0, t.gameObject.name);
+        for (Transform t = go.transform; t != null; t = t.parent)
+        {
+            string name = t.gameObject.name;
+            List<Transform> same = t.parent == null ? new List<Transform>() : t.parent.Cast<Transform>().Where(c => c.gameObject.name == name).ToList();
+            names.Insert(0, same.Count > 1 ? name + "#" + (same.IndexOf(t) + 1) : name);
+        }
         return string.Join("/", names.Where(n => n != "Canvas"));
     }
 

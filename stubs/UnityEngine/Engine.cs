@@ -27,6 +27,7 @@ namespace UnityEngine
 
         public static string ActiveSceneName { get; private set; } = "";
         public static int FrameCount { get; private set; }
+        public static int SceneLoadCount { get; private set; }
         public static bool QuitRequested { get; internal set; }
 
         /// <summary>Registers the code that builds a scene, as a scene file would; afterAwake sets
@@ -61,6 +62,7 @@ namespace UnityEngine
         public static void LoadScene(string name)
         {
             s_pendingScene = null;
+            SceneLoadCount++;
             foreach (GameObject go in s_roots.ToArray())
                 if (!go.m_dontDestroyOnLoad) { OnDeactivated(go); s_roots.Remove(go); }
             ActiveSceneName = name;

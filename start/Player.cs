@@ -54,7 +54,7 @@ public static class Player
             if (!s_lastScreen.TryGetValue(pair.Key, out string old) || old != pair.Value) s_changes[pair.Key] = pair.Value;
         foreach (GameObject top in s_tops.Values.Where(go => !go.activeInHierarchy)) s_closed.Add(top.name);
         s_tops.Clear();
-        foreach (GameObject go in Engine.AllObjects().Where(go => go.activeInHierarchy && (go.GetComponent<DDPanel>() != null || go.GetComponent<DDDialogPanel>() != null)))
+        foreach (GameObject go in Engine.AllObjects().Where(go => go.activeInHierarchy && (go.GetComponent<DDPanel>() != null || go.GetComponent<DDItem>() != null)))
             s_tops[Path(go)] = go;
         s_lastScreen = screen;
     }
@@ -191,7 +191,7 @@ public static class Player
         for (Transform t = go.transform; t != null; t = t.parent)
         {
             string name = t.gameObject.name;
-            List<Transform> same = t.parent == null ? new List<Transform>() : t.parent.Cast<Transform>().Where(c => c.gameObject.name == name).ToList();
+            List<Transform> same = (t.parent == null ? Engine.Roots.Select(r => r.transform) : t.parent.Cast<Transform>()).Where(c => c.gameObject.name == name).ToList();
             names.Insert(0, same.Count > 1 ? name + "#" + (same.IndexOf(t) + 1) : name);
         }
         return string.Join("/", names.Where(n => n != "Canvas"));

@@ -74,6 +74,8 @@ namespace UnityEngine
             SceneManagement.SceneManager.OnLoaded(name);
         }
 
+        public static IReadOnlyList<GameObject> Roots { get { return s_roots; } }
+
         public static IEnumerable<GameObject> AllObjects()
         {
             List<GameObject> all = new List<GameObject>();
@@ -263,13 +265,23 @@ namespace UnityEngine
             GameObject copy = CopyTree(source, map);
             foreach (var pair in map.ToArray())
                 if (pair.Key is Component from && !(from is Transform))
-                    foreach (FieldInfo f in SerializedFields(from.GetType()))
+                    foreach (FieldInfo f in CopiedFields(from.GetType()))
                         f.SetValue(pair.Value, Remap(f.GetValue(from), map));
             copy.m_isPrefab = false;
             foreach (GameObject g in AllUnder(copy)) g.m_isPrefab = false;
             s_roots.Add(copy);
             OnActivated(copy);
             return original is Component c ? (Object)map[c] : copy;
+        }
+
+        /// <summary>The serialized fields, and the state of the engine's own components (a Text's text).</summary>
+        static IEnumerable<FieldInfo> CopiedFields(Type type)
+        {
+            IEnumerable<FieldInfo> fields = SerializedFields(type);
+            for (Type t = type; t != typeof(Component); t = t.BaseType)
+                if (t.Assembly == typeof(Engine).Assembly && t != typeof(MonoBehaviour))
+                    fields = fields.Concat(t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => !f.IsInitOnly));
+            return fields.Distinct();
         }
 
         static IEnumerable<GameObject> AllUnder(GameObject go)

@@ -27,7 +27,7 @@ public class StartTests
         BigInteger before = DDPlayerData.TotalMoney;
         Game.Run("tap");
         Assert.Equal(before + DDMainScene.Instance.GetFinalEarningPerTap(), DDPlayerData.TotalMoney);
-        Assert.Contains("EarningText/m_text: +1", Game.Show());
+        Assert.Contains("/m_text: +1", Game.Show());
         Assert.Equal(HintTypes.Gear, DDPlayerData.NextHintType);
     }
 

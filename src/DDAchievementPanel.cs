@@ -1,7 +1,7 @@
 /// <summary>
 /// 업적 팝업
 /// </summary>
-public class DDAchievementPanel : DDPopUpPanel
+public class DDAchievementPanel : DDScrollListPanel
 {
     public static DDAchievementPanel Instance;
 
@@ -10,5 +10,10 @@ public class DDAchievementPanel : DDPopUpPanel
         base.Awake();
 
         Instance = this;
+    }
+
+    protected override int ItemCount
+    {
+        get { return (int)AchievementTypes.TypeCount; }
     }
 }

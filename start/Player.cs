@@ -117,8 +117,10 @@ public static class Player
                 return "bye";
             case "show":
                 return Show(rest);
+            case "analytics":
+                return string.Join("\n", GoogleAnalyticsV4.Hits) + "\n";
             default:
-                return "unknown command: " + words[0] + " (tap [n], touch x y, wait s, click Type[#k].Method [arg], type Type[#k].field text, show [Type], back, pause, resume, quit)";
+                return "unknown command: " + words[0] + " (tap [n], touch x y, wait s, click Type[#k].Method [arg], type Type[#k].field text, show [Type], analytics, back, pause, resume, quit)";
         }
         return note + Changes();
     }
@@ -179,6 +181,8 @@ public static class Player
             string path = Path(go);
             Text text = go.GetComponent<Text>();
             if (text != null && text.enabled && text.text != "") screen[path] = text.text;
+            Image image = go.GetComponent<Image>();
+            if (image != null && image.enabled && image.fillAmount > 0 && image.fillAmount < 1) screen[path] = "(filled " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) + ")";
             Selectable button = go.GetComponent<Selectable>();
             if (button != null && !button.interactable) screen[path] = "(can't be pressed)";
         }

@@ -1,6 +1,6 @@
 // Stand-in for the AdMob plug-in (namespace admob), an ad service that is not rebuilt. A requested
-// video is not delivered by itself: the host (as the network would) calls DeliverRewardedVideo.
-// Showing a ready video raises "onRewarded" then "onAdClosed" on the game's loop.
+// video is ready LoadSeconds of game time later; showing it raises "onRewarded" then "onAdClosed" on
+// the game's loop. No ad is real.
 using UnityEngine;
 
 namespace admob
@@ -27,7 +27,9 @@ namespace admob
         public delegate void AdmobEventHandler(string eventName, string msg);
 
         static readonly Admob s_instance = new Admob();
-        bool m_videoRequested, m_videoReady, m_interstitialReady;
+        public static float LoadSeconds = 3f;
+        bool m_videoRequested, m_interstitialReady;
+        float m_videoReadyAt;
 
         public event AdmobEventHandler bannerEventHandler;
         public event AdmobEventHandler rewardedVideoEventHandler;
@@ -51,17 +53,19 @@ namespace admob
         public void loadInterstitial() { }
         public void showInterstitial() { m_interstitialReady = false; }
 
-        public void loadRewardedVideo(string id) { m_videoRequested = true; }
+        public void loadRewardedVideo(string id)
+        {
+            if (m_videoRequested) return;
+            m_videoRequested = true;
+            m_videoReadyAt = Time.time + LoadSeconds;
+        }
 
-        /// <summary>The network answering a pending request with a video.</summary>
-        public void DeliverRewardedVideo() { if (m_videoRequested) m_videoReady = true; }
-
-        public bool isRewardedVideoReady() { return m_videoReady; }
+        public bool isRewardedVideoReady() { return m_videoRequested && Time.time >= m_videoReadyAt; }
 
         public void showRewardedVideo()
         {
-            if (!m_videoReady) return;
-            m_videoReady = m_videoRequested = false;
+            if (!isRewardedVideoReady()) return;
+            m_videoRequested = false;
             Engine.Defer(() =>
             {
                 rewardedVideoEventHandler?.Invoke(AdmobEvent.onRewarded, "");

@@ -1,6 +1,6 @@
 // Stand-in for the Unity Ads plug-in (UnityEngine.Advertisements), an ad service that is not rebuilt.
-// A loaded video becomes ready; showing it reports the result on the game's loop. No ad is real:
-// a video is loaded only when the host asks for one (Advertisement.Load).
+// After Initialize, and again after each show, a video loads in LoadSeconds of game time; showing a
+// ready video reports Finished on the game's loop. No ad is real.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -14,21 +14,23 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
-        static bool s_loaded;
+        public static float LoadSeconds = 3f;
+        static float s_readyAt;
 
         public static bool isInitialized { get; private set; }
 
-        public static void Initialize(string gameId) { isInitialized = true; }
+        public static void Initialize(string gameId)
+        {
+            isInitialized = true;
+            s_readyAt = Time.time + LoadSeconds;
+        }
 
-        /// <summary>The ad network delivering a video (called by the host, as a network would).</summary>
-        public static void Load() { s_loaded = true; }
-
-        public static bool IsReady() { return isInitialized && s_loaded; }
+        public static bool IsReady() { return isInitialized && Time.time >= s_readyAt; }
 
         public static void Show(ShowOptions options)
         {
             ShowResult result = IsReady() ? ShowResult.Finished : ShowResult.Failed;
-            s_loaded = false;
+            s_readyAt = Time.time + LoadSeconds;
             Engine.Defer(() => options?.resultCallback?.Invoke(result));
         }
     }

@@ -36,10 +36,10 @@ public class StartTests
     {
         Game.StartMain();
         Game.Run("wait 1");
+        int counted = (int)Scenes.Get(DDMainScene.Instance, "m_totalTappedCountInOneSec");
         BigInteger before = DDPlayerData.TotalMoney;
-        Game.Run("tap 30");
-        // one auto tap may land in the same second; the cap counts it too
-        Assert.Equal(before + DDGameManager.Instance.MaxTapCountInOneSec, DDPlayerData.TotalMoney);
+        for (int i = 0; i < 30; i++) DDMainScene.Instance.Tap(true);
+        Assert.Equal(before + DDGameManager.Instance.MaxTapCountInOneSec - counted, DDPlayerData.TotalMoney);
     }
 
     [Fact]

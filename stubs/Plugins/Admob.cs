@@ -26,7 +26,10 @@ namespace admob
     {
         public delegate void AdmobEventHandler(string eventName, string msg);
 
-        static readonly Admob s_instance = new Admob();
+        static Admob s_instance = new Admob();
+
+        /// <summary>A new start of the player: the plug-in starts fresh.</summary>
+        internal static void Reset() { s_instance = new Admob(); }
         public static float LoadSeconds = 3f;
         bool m_videoRequested, m_interstitialReady;
         float m_videoReadyAt;

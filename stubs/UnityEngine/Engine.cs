@@ -57,6 +57,8 @@ namespace UnityEngine
             lock (s_deferred) s_deferred.Clear();
             s_pendingScene = null;
             QuitRequested = false;
+            Time.time = Time.unscaledTime = 0;
+            admob.Admob.Reset();
         }
 
         public static void LoadScene(string name)

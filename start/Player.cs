@@ -39,6 +39,8 @@ public static class Player
     static void Frame()
     {
         int loads = Engine.SceneLoadCount;
+        // While a request is on the way, game time keeps to real time, as on a device.
+        if (WWW.Pending > 0) System.Threading.Thread.Sleep((int)(FrameTime * 1000));
         Engine.Step(FrameTime);
         Input.SetTouches();
         Input.SetKeyDown(null);

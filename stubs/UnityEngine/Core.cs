@@ -212,8 +212,14 @@ namespace UnityEngine
         public bool isDone { get { return m_task.IsCompleted; } }
         public override bool keepWaiting { get { return !isDone; } }
 
+        static int s_pending;
+
+        /// <summary>Requests still on the way; the host runs its frames in real time meanwhile.</summary>
+        public static int Pending { get { return s_pending; } }
+
         public WWW(string url, WWWForm form)
         {
+            System.Threading.Interlocked.Increment(ref s_pending);
             m_task = Post(url, form.m_fields.ToArray());
         }
 
@@ -229,6 +235,7 @@ namespace UnityEngine
             {
                 error = e.Message;
             }
+            System.Threading.Interlocked.Decrement(ref s_pending);
         }
 
         public static string EscapeURL(string s) { return Uri.EscapeDataString(s).Replace("%20", "+"); }

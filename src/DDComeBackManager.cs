@@ -151,5 +151,22 @@ public class DDComeBackManager : MonoBehaviour
 
     #region methods
 
+    /// <summary>
+    /// 백그라운드로 갈 때와 종료할 때, 이전 알림을 지우고 새로 등록한다.
+    /// </summary>
+    private void OnApplicationPause(bool pause)
+    {
+        if (pause)
+        {
+            OnApplicationQuit();
+        }
+    }
+
+    private void OnApplicationQuit()
+    {
+        CancelPreviousNotifications();
+        RegisterComeBackNotifications();
+    }
+
     #endregion
 }

@@ -70,10 +70,10 @@ public static class Player
 
     static bool Locked { get { return DDLoadingLockPanel.Instance != null && DDLoadingLockPanel.Instance.isActiveAndEnabled; } }
 
-    static void Touch(float x, float y)
+    static void Touch(float x, float y, int fingers = 1)
     {
         EventSystem.current.pointerOverUI = Locked;
-        Input.SetTouches(new Touch { phase = TouchPhase.Began, position = new Vector2(x, y) });
+        Input.SetTouches(Enumerable.Repeat(new Touch { phase = TouchPhase.Began, position = new Vector2(x, y) }, fingers).ToArray());
         Frame();
         EventSystem.current.pointerOverUI = false;
     }
@@ -88,7 +88,8 @@ public static class Player
         switch (words[0])
         {
             case "tap":
-                for (int i = 0, n = rest == "" ? 1 : int.Parse(rest); i < n; i++) Touch(0, 0);
+                string[] counts = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                for (int i = 0, n = counts.Length > 0 ? int.Parse(counts[0]) : 1; i < n; i++) Touch(0, 0, counts.Length > 1 ? int.Parse(counts[1]) : 1);
                 break;
             case "touch":
                 string[] xy = rest.Split(' ');
@@ -121,8 +122,10 @@ public static class Player
                 return Show(rest);
             case "analytics":
                 return string.Join("\n", GoogleAnalyticsV4.Hits) + "\n";
+            case "notifications":
+                return string.Concat(LocalNotification.Pending.Select(n => "#" + n.Id + " in " + TimeSpan.FromSeconds(n.DelaySeconds) + " (" + DateTime.Now.AddSeconds(n.DelaySeconds).ToString("yyyy-MM-dd HH:mm") + "): " + n.Title + " - " + n.Message + "\n"));
             default:
-                return "unknown command: " + words[0] + " (tap [n], touch x y, wait s, click Type[#k].Method [arg], type Type[#k].field text, show [Type], analytics, back, pause, resume, quit)";
+                return "unknown command: " + words[0] + " (tap [n] [fingers], touch x y, wait s, click Type[#k].Method [arg], type Type[#k].field text, show [Type], analytics, notifications, back, pause, resume, quit)";
         }
         return note + Changes();
     }
@@ -151,11 +154,14 @@ public static class Player
         {
             string buttonField = "m_" + char.ToLower(name[2]) + name.Substring(3, name.Length - 3 - "Clicked".Length);
             FieldInfo field = target.GetType().GetField(buttonField, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            if (field?.GetValue(target) is Button button && (!button.isActiveAndEnabled || !button.interactable))
+            Selectable button = field?.GetValue(target) as Selectable;
+            if (button != null && (!button.isActiveAndEnabled || !button.interactable))
                 return "(" + buttonField + " can't be pressed now)\n";
+            if (button is Toggle toggle) toggle.isOn = !toggle.isOn;
         }
         object[] args = method.GetParameters().Select(p => Convert.ChangeType(words.Length > 1 ? words[1] : "0", p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
-        method.Invoke(target, args);
+        try { method.Invoke(target, args); }
+        catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
         return "";
     }
 
@@ -187,6 +193,7 @@ public static class Player
             if (image != null && image.enabled && image.fillAmount > 0 && image.fillAmount < 1) screen[path] = "(filled " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) + ")";
             Selectable button = go.GetComponent<Selectable>();
             if (button != null && !button.interactable) screen[path] = "(can't be pressed)";
+            if (button is Toggle toggle) screen[path] = toggle.isOn ? "(on)" : "(off)";
         }
         return screen;
     }

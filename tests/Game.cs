@@ -29,6 +29,14 @@ static class Game
         return output;
     }
 
+    /// <summary>Lets frames run until the loading lock of a server request is released.</summary>
+    public static string WaitForServer()
+    {
+        string output = Run("wait 0.1");
+        for (int i = 0; i < 100 && DDLoadingLockPanel.Instance.isActiveAndEnabled; i++) output += Run("wait 0.1");
+        return output + Run("wait 0.1");
+    }
+
     public static string Text(string path) { return Show().Split('\n').FirstOrDefaultValue(path); }
 
     public static string Show(string type = "") { return Player.Execute("show " + type); }

@@ -34,7 +34,7 @@ public class ServerTests : IDisposable
 
     static string Coupon(string code)
     {
-        return Game.Run("click DDSettingPanel.OnCouponButtonClicked", "type DDCouponPanel.m_couponInputField " + code, "click DDCouponPanel.OnRequestButtonClicked", "wait 0.5");
+        return Game.Run("click DDSettingPanel.OnCouponButtonClicked", "type DDCouponPanel.m_couponInputField " + code, "click DDCouponPanel.OnRequestButtonClicked") + Game.WaitForServer();
     }
 
     [Fact]
@@ -102,23 +102,23 @@ public class ServerTests : IDisposable
     {
         Game.StartMain();
         Game.Run("click DDMainPanel.OnSettingButtonClicked");
-        Assert.Contains("로그인이 필요합니다.", Game.Run("click DDSettingPanel.OnCloudLoadButtonClicked", "wait 0.5"));
+        Assert.Contains("로그인이 필요합니다.", Game.Run("click DDSettingPanel.OnCloudLoadButtonClicked", "wait 0.1") + Game.WaitForServer());
         Game.Run("click DDDialogPanel.OnOkButtonClicked", "click DDMainPanel.OnLeaderboardButtonClicked", "wait 0.1");
         Assert.True(DDSocialManager.Instance.IsLoggedIn);
-        Assert.Contains("서버에 저장된 데이터가 없습니다.", Game.Run("click DDSettingPanel.OnCloudLoadButtonClicked", "wait 0.5"));
+        Assert.Contains("서버에 저장된 데이터가 없습니다.", Game.Run("click DDSettingPanel.OnCloudLoadButtonClicked", "wait 0.1") + Game.WaitForServer());
 
         Game.Run("click DDDialogPanel.OnOkButtonClicked", "tap 10");
         BigInteger saved = DDPlayerData.TotalMoney;
-        Assert.Contains("서버에 저장했습니다.", Game.Run("click DDSettingPanel.OnCloudSaveButtonClicked", "wait 0.5"));
+        Assert.Contains("서버에 저장했습니다.", Game.Run("click DDSettingPanel.OnCloudSaveButtonClicked", "wait 0.1") + Game.WaitForServer());
         Assert.Equal("player1", (string)DDPlayerData.UserAccount);
 
         Game.Run("click DDDialogPanel.OnOkButtonClicked", "tap 10");
-        Assert.Contains("서버에서 불러왔습니다.", Game.Run("click DDSettingPanel.OnCloudLoadButtonClicked", "wait 0.5"));
+        Assert.Contains("서버에서 불러왔습니다.", Game.Run("click DDSettingPanel.OnCloudLoadButtonClicked", "wait 0.1") + Game.WaitForServer());
         Assert.InRange((int)DDPlayerData.TotalMoney, (int)saved, (int)saved + 3);
         Game.Run("click DDDialogPanel.OnOkButtonClicked");
 
-        Game.Run("click DDSettingPanel.OnCloudLoadButtonClicked", "wait 0.5", "click DDDialogPanel.OnOkButtonClicked");
-        Assert.Contains("하루 2번까지", Game.Run("click DDSettingPanel.OnCloudLoadButtonClicked", "wait 0.5"));
+        Game.Run("click DDSettingPanel.OnCloudLoadButtonClicked"); Game.WaitForServer(); Game.Run("click DDDialogPanel.OnOkButtonClicked");
+        Assert.Contains("하루 2번까지", Game.Run("click DDSettingPanel.OnCloudLoadButtonClicked", "wait 0.1") + Game.WaitForServer());
     }
 
     [Fact]

@@ -105,6 +105,17 @@ public class GemTests
     }
 
     [Fact]
+    public void DeliveryAdChoicePaysSuperGemsAfterTheVideo()
+    {
+        Game.StartMain();
+        Game.Run("wait 12");
+        Game.Run("click DDDeliveryManager.OnRewardSuperGemAfterAdsButtonClicked", "wait 0.1");
+        Assert.Equal(DDGameManager.Instance.DeliverySuperGemRewardAfterAds, (int)DDPlayerData.TotalSuperGem);
+        Assert.Contains("event @Ad !Ad_Special_Completed  1", GoogleAnalyticsV4.Hits);
+        Assert.DoesNotContain("m_deliveryReceiveTimeText", Game.Show());
+    }
+
+    [Fact]
     public void AchievementsAccumulateOrKeepTheHighestAndPayTheirLevelsInTurn()
     {
         Game.StartMain();

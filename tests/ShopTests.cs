@@ -34,6 +34,12 @@ public class ShopTests
         Game.Run("click DDSupporterScrollItem#3.OnLevelUpButtonClicked");
         Assert.True(DDPlayerData.IsSupporterBought(SupporterTypes.Supporter02));
         Assert.True(DDPlayerData.SupporterLevelUpPriceList[1] > price);
+
+        // a maxed supporter cannot level
+        Scenes.Set(DDGameManager.Instance, "m_supporterMaxLevel", 4);   // supporter 1 is at level 3 (Lv.4)
+        Game.Run("click DDMainPanel.OnSupporterButtonClicked", "click DDMainPanel.OnSupporterButtonClicked", "wait 0.1");
+        Assert.Contains("can't be pressed now", Game.Run("click DDSupporterScrollItem#1.OnLevelUpButtonClicked"));
+        Assert.Contains("SupporterScrollItem#1/m_levelUpButton/m_levelUpButtonText: MAX", Game.Show());
     }
 
     [Fact]

@@ -21,11 +21,4 @@ public class DDQueue : ArrayList
 
         Add(obj);
     }
-
-    public object Dequeue()
-    {
-        object obj = this[0];
-        RemoveAt(0);
-        return obj;
-    }
 }

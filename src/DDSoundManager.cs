@@ -13,11 +13,6 @@ public class DDSoundManager : MonoBehaviour
     public AudioClip CurrentBGM { get; private set; }
 
     /// <summary>
-    /// 마지막으로 재생된 효과음
-    /// </summary>
-    public AudioClip LastFx { get; private set; }
-
-    /// <summary>
     /// 재생된 효과음 수
     /// </summary>
     public int PlayedFxCount { get; private set; }
@@ -56,7 +51,6 @@ public class DDSoundManager : MonoBehaviour
             return;
         }
 
-        LastFx = clip;
         PlayedFxCount++;
     }
 }

@@ -20,11 +20,6 @@ public class DDTextSign : DDThing
         get { return m_textSignType; }
     }
 
-    public string Text
-    {
-        get { return m_text.text; }
-    }
-
     public void TakeOff(string text)
     {
         m_text.text = text;

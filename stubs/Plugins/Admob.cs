@@ -39,18 +39,14 @@ namespace admob
 
         public static Admob Instance() { return s_instance; }
 
-        public string BannerId { get; private set; }
-        public string BannerShown { get; private set; }
-
-        public void initAdmob(string bannerID, string fullID) { BannerId = bannerID; }
+        public void initAdmob(string bannerID, string fullID) { }
 
         public void showBannerRelative(AdSize size, int position, int marginY, string instanceName)
         {
-            BannerShown = instanceName;
             Engine.Defer(() => bannerEventHandler?.Invoke(AdmobEvent.onAdLoaded, instanceName));
         }
 
-        public void removeBanner(string instanceName) { BannerShown = null; }
+        public void removeBanner(string instanceName) { }
 
         public bool isInterstitialReady() { return m_interstitialReady; }
         public void loadInterstitial() { }

@@ -11,10 +11,8 @@ public class GoogleAnalyticsV4 : MonoBehaviour
 {
     public static readonly List<string> Hits = new List<string>();
 
-    public bool IsSessionStarted { get; private set; }
-
-    public void StartSession() { IsSessionStarted = true; Hits.Add("session start"); }
-    public void StopSession() { IsSessionStarted = false; Hits.Add("session stop"); }
+    public void StartSession() { Hits.Add("session start"); }
+    public void StopSession() { Hits.Add("session stop"); }
     public void LogScreen(string title) { Hits.Add("screen " + title); }
     public void LogEvent(string eventCategory, string eventAction, string eventLabel, long value) { Hits.Add("event " + eventCategory + " " + eventAction + " " + eventLabel + " " + value); }
     public void LogItem(ItemHitBuilder builder) { Hits.Add("item"); }

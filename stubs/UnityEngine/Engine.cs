@@ -26,7 +26,6 @@ namespace UnityEngine
         public static void Defer(Action action) { lock (s_deferred) s_deferred.Add(action); }
 
         public static string ActiveSceneName { get; private set; } = "";
-        public static int FrameCount { get; private set; }
         public static int SceneLoadCount { get; private set; }
         public static bool QuitRequested { get; internal set; }
 
@@ -57,7 +56,7 @@ namespace UnityEngine
             lock (s_deferred) s_deferred.Clear();
             s_pendingScene = null;
             QuitRequested = false;
-            Time.time = Time.unscaledTime = 0;
+            Time.time = 0;
             admob.Admob.Reset();
         }
 
@@ -137,10 +136,8 @@ namespace UnityEngine
             Action[] deferred;
             lock (s_deferred) { deferred = s_deferred.ToArray(); s_deferred.Clear(); }
             foreach (Action action in deferred) action();
-            FrameCount++;
             Time.deltaTime = deltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += deltaTime;
 
             foreach (MonoBehaviour mb in ActiveBehaviours())
             {

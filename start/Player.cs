@@ -14,10 +14,14 @@ public static class Player
 {
     public const float FrameTime = 1f / 30f;
 
-    static Dictionary<string, string> s_lastScreen = new Dictionary<string, string>();
+    // The screen of the last frame (path: the object and what it shows), the screen at the last report,
+    // and what changed since then.
+    static Dictionary<string, (GameObject go, string value)> s_lastScreen = new Dictionary<string, (GameObject, string)>();
+    static Dictionary<string, string> s_reported = new Dictionary<string, string>();
     static readonly Dictionary<string, string> s_changes = new Dictionary<string, string>();
     static readonly HashSet<string> s_closed = new HashSet<string>();
     static readonly Dictionary<string, GameObject> s_tops = new Dictionary<string, GameObject>();
+    static bool s_background;
 
     public static bool Quit { get; private set; }
 
@@ -25,15 +29,23 @@ public static class Player
     public static string Start(string firstScene = "IntroScene")
     {
         Quit = false;
+        s_background = false;
         Engine.Reset();
         Scenes.Register();
         Engine.LoadScene(firstScene);
-        s_lastScreen = new Dictionary<string, string>();
+        Forget();
+        Frame();
+        return Changes();
+    }
+
+    /// <summary>A new scene: what the old one showed is gone, and the new one is reported whole.</summary>
+    static void Forget()
+    {
+        s_lastScreen.Clear();
+        s_reported.Clear();
         s_changes.Clear();
         s_closed.Clear();
         s_tops.Clear();
-        Frame();
-        return Changes();
     }
 
     static void Frame()
@@ -45,20 +57,39 @@ public static class Player
         Input.SetTouches();
         Input.SetKeyDown(null);
         if (Engine.QuitRequested && !Quit) DoQuit();
-        if (loads == Engine.SceneLoadCount) Track();
+        // After a scene load, the new scene's first frame (its Start) runs before it is shown.
+        if (loads != Engine.SceneLoadCount) { Forget(); Frame(); }
+        else Track();
     }
 
-    /// <summary>Notes each frame's changed texts, so that a text shown only for a moment is reported too.</summary>
+    /// <summary>Notes each frame's changes, so that a text shown only for a moment is reported too:
+    /// what appears or changes, what goes away (and why), and the panels that close.</summary>
     static void Track()
     {
-        Dictionary<string, string> screen = Screen();
+        var screen = Screen();
         foreach (var pair in screen)
-            if (!s_lastScreen.TryGetValue(pair.Key, out string old) || old != pair.Value) s_changes[pair.Key] = pair.Value;
-        foreach (GameObject top in s_tops.Values.Where(go => !go.activeInHierarchy)) s_closed.Add(top.name);
+            if (!s_lastScreen.TryGetValue(pair.Key, out var old) || old.value != pair.Value.value) s_changes[pair.Key] = pair.Value.value;
+        List<string> closed = s_tops.Where(top => !top.Value.activeInHierarchy).Select(top => top.Key).ToList();
+        foreach (var pair in s_lastScreen.Where(p => !screen.ContainsKey(p.Key)))
+        {
+            if (closed.Any(top => pair.Key == top || pair.Key.StartsWith(top + "/"))) s_changes.Remove(pair.Key);
+            else if (s_reported.ContainsKey(pair.Key) || !s_changes.ContainsKey(pair.Key)) s_changes[pair.Key] = Gone(pair.Value.go);
+        }
+        s_closed.UnionWith(closed);
         s_tops.Clear();
         foreach (GameObject go in Engine.AllObjects().Where(go => go.activeInHierarchy && (go.GetComponent<DDPanel>() != null || go.GetComponent<DDItem>() != null)))
             s_tops[Path(go)] = go;
+        s_closed.ExceptWith(s_tops.Keys);
         s_lastScreen = screen;
+    }
+
+    /// <summary>Why something that was on the screen is not reported any more.</summary>
+    static string Gone(GameObject go)
+    {
+        if (!go.activeInHierarchy) return "(hidden)";
+        if (go.GetComponent<Selectable>() is Selectable button && button.interactable) return "(can be pressed)";
+        if (go.GetComponent<Text>() is Text text && text.enabled && text.text == "" || go.GetComponent<InputField>()?.text == "") return "(empty)";
+        return "(hidden)";
     }
 
     static void DoQuit()
@@ -88,32 +119,42 @@ public static class Player
         switch (words[0])
         {
             case "tap":
-                string[] counts = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-                for (int i = 0, n = counts.Length > 0 ? int.Parse(counts[0]) : 1; i < n; i++) Touch(0, 0, counts.Length > 1 ? int.Parse(counts[1]) : 1);
-                break;
             case "touch":
-                string[] xy = rest.Split(' ');
-                Touch(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
+            case "click":
+            case "type":
+            case "back":
+                if (s_background) return "(the game is in the background: resume first)\n";
+                if (words[0] == "tap")
+                {
+                    string[] counts = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    for (int i = 0, n = counts.Length > 0 ? int.Parse(counts[0]) : 1; i < n; i++) Touch(0, 0, counts.Length > 1 ? int.Parse(counts[1]) : 1);
+                }
+                else if (words[0] == "touch")
+                {
+                    string[] xy = rest.Split(' ');
+                    Touch(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
+                }
+                else
+                {
+                    if (words[0] == "click") note = Click(rest);
+                    else if (words[0] == "type") note = Type(rest);
+                    else Input.SetKeyDown(KeyCode.Escape);
+                    Frame();
+                }
                 break;
             case "wait":
-                for (int i = 0, n = (int)Math.Round(float.Parse(rest, CultureInfo.InvariantCulture) / FrameTime); i < n && !Quit; i++) Frame();
-                break;
-            case "click":
-                note = Click(rest);
-                Frame();
-                break;
-            case "type":
-                note = Type(rest);
-                Frame();
-                break;
-            case "back":
-                Input.SetKeyDown(KeyCode.Escape);
-                Frame();
+                float seconds = float.Parse(rest, CultureInfo.InvariantCulture);
+                // In the background no frame runs, and the clock goes on.
+                if (s_background) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(seconds));
+                for (int i = 0, n = (int)Math.Round(seconds / FrameTime); i < n && !Quit && !s_background; i++) Frame();
                 break;
             case "pause":
             case "resume":
-                Engine.Broadcast("OnApplicationPause", words[0] == "pause");
-                Frame();
+                if (s_background == (words[0] == "pause")) return "(the game is " + (s_background ? "already in the background" : "not in the background") + ")\n";
+                s_background = words[0] == "pause";
+                Engine.Broadcast("OnApplicationPause", s_background);
+                if (s_background) Track();
+                else Frame();
                 break;
             case "quit":
                 DoQuit();
@@ -140,28 +181,23 @@ public static class Player
             .Where(c => c.GetType().Name == parts[0]).Skip(k - 1).FirstOrDefault();
     }
 
+    /// <summary>Presses the button that the scene wired to the handler (for a row of buttons, the one
+    /// wired with that argument), if it is shown and can be pressed.</summary>
     static string Click(string spec)
     {
-        string[] words = spec.Split(' ', 2);
+        string[] words = spec.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
         int dot = words[0].LastIndexOf('.');
         Component target = dot < 0 ? null : Find(words[0].Substring(0, dot));
         if (target == null) return "(nothing to press: " + words[0] + " is not on the screen)\n";
         if (Locked && !(target is DDLoadingLockPanel)) return "(the screen is locked while loading)\n";
         string name = words[0].Substring(dot + 1);
-        MethodInfo method = target.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(m => m.Name == name);
-        if (method == null) return "(" + target.GetType().Name + " has no handler " + name + ")\n";
-        if (name.StartsWith("On") && name.EndsWith("ButtonClicked"))
-        {
-            string buttonField = "m_" + char.ToLower(name[2]) + name.Substring(3, name.Length - 3 - "Clicked".Length);
-            FieldInfo field = target.GetType().GetField(buttonField, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            Selectable button = field?.GetValue(target) as Selectable;
-            if (button != null && (!button.isActiveAndEnabled || !button.interactable))
-                return "(" + buttonField + " can't be pressed now)\n";
-            if (button is Toggle toggle) toggle.isOn = !toggle.isOn;
-        }
-        object[] args = method.GetParameters().Select(p => Convert.ChangeType(words.Length > 1 ? words[1] : "0", p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
-        try { method.Invoke(target, args); }
-        catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+        List<Selectable> wired = Engine.Roots.SelectMany(r => r.GetComponentsInChildren<Selectable>(true)).Where(b => b.onClickTarget == target && b.onClickHandler == name).ToList();
+        if (wired.Count == 0) return "(no button calls " + target.GetType().Name + "." + name + ")\n";
+        string argument = words.Length > 1 ? words[1].Trim() : null;
+        Selectable button = wired.FirstOrDefault(b => argument == (b.onClickArgument == null ? null : Convert.ToString(b.onClickArgument, CultureInfo.InvariantCulture)));
+        if (button == null) return "(no button of " + name + " for " + (argument == null ? "no argument" : "the argument " + argument) + "; its buttons take: " + string.Join(", ", wired.Select(b => b.onClickArgument ?? "none")) + ")\n";
+        if (!button.isActiveAndEnabled || !button.interactable) return "(" + button.gameObject.name + " can't be pressed now)\n";
+        button.Press();
         return "";
     }
 
@@ -171,29 +207,38 @@ public static class Player
         int dot = words[0].LastIndexOf('.');
         Component target = dot < 0 ? null : Find(words[0].Substring(0, dot));
         if (target == null) return "(" + words[0] + " is not on the screen)\n";
-        InputField input = (InputField)Scenes.Get(target, words[0].Substring(dot + 1));
+        InputField input = Scenes.Get(target, words[0].Substring(dot + 1), false) as InputField;
+        if (input == null) return "(" + target.GetType().Name + " has no input field " + words[0].Substring(dot + 1) + ")\n";
+        if (!input.isActiveAndEnabled || !input.interactable) return "(" + input.gameObject.name + " can't be typed into now)\n";
         input.text = words.Length > 1 ? words[1] : "";
         MethodInfo changed = target.GetType().GetMethod("OnValueChanged");
         if (changed != null) changed.Invoke(target, changed.GetParameters().Length == 1 ? new object[] { input.text } : new object[0]);
         return "";
     }
 
-    /// <summary>Active texts (and buttons that can't be pressed) as "path: text".</summary>
-    static Dictionary<string, string> Screen(string typeName = "")
+    /// <summary>What the screen shows, as path: the object and what it shows: texts, typed text, images
+    /// and effects ("(shown)", the sprite when it is named, "(filled x)"), buttons that can't be pressed,
+    /// toggles.</summary>
+    static Dictionary<string, (GameObject go, string value)> Screen(string typeName = "")
     {
-        Dictionary<string, string> screen = new Dictionary<string, string>();
+        var screen = new Dictionary<string, (GameObject, string)>();
         IEnumerable<GameObject> roots = typeName == "" ? Engine.AllObjects() : Engine.AllObjects().Where(go => go.activeInHierarchy && go.GetComponentsInChildren<Component>().Any(c => c.gameObject == go && c.GetType().Name == typeName)).SelectMany(go => go.GetComponentsInChildren<Transform>().Select(t => t.gameObject));
         foreach (GameObject go in roots.Distinct())
         {
             if (!go.activeInHierarchy) continue;
-            string path = Path(go);
-            Text text = go.GetComponent<Text>();
-            if (text != null && text.enabled && text.text != "") screen[path] = text.text;
+            string value = null;
             Image image = go.GetComponent<Image>();
-            if (image != null && image.enabled && image.fillAmount > 0 && image.fillAmount < 1) screen[path] = "(filled " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) + ")";
+            if (image != null && image.enabled)
+                value = image.fillAmount < 1 ? "(filled " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) + ")"
+                    : image.sprite == null || image.sprite.name == "blank" ? "(shown)" : "(shown: " + image.sprite.name + ")";
+            if (go.GetComponent<ParticleSystem>()?.isPlaying == true) value = "(shown)";
+            Text text = go.GetComponent<Text>();
+            if (text != null && text.enabled && text.text != "") value = text.text;
+            if (go.GetComponent<InputField>() is InputField input && input.text != "") value = input.text;
             Selectable button = go.GetComponent<Selectable>();
-            if (button != null && !button.interactable) screen[path] = "(can't be pressed)";
-            if (button is Toggle toggle) screen[path] = toggle.isOn ? "(on)" : "(off)";
+            if (button != null && !button.interactable) value = "(can't be pressed)";
+            if (button is Toggle toggle) value = toggle.isOn ? "(on)" : "(off)";
+            if (value != null) screen[Path(go)] = (go, value);
         }
         return screen;
     }
@@ -213,17 +258,20 @@ public static class Player
     static string Show(string typeName)
     {
         StringBuilder builder = new StringBuilder();
-        foreach (var pair in Screen(typeName)) builder.Append(pair.Key).Append(": ").Append(pair.Value.Replace("\r\n", " ")).Append('\n');
+        foreach (var pair in Screen(typeName)) builder.Append(pair.Key).Append(": ").Append(pair.Value.value.Replace("\r\n", " ")).Append('\n');
         return builder.ToString();
     }
 
     static string Changes()
     {
         StringBuilder builder = new StringBuilder();
-        foreach (var pair in s_changes) builder.Append(pair.Key).Append(": ").Append(pair.Value.Replace("\r\n", " ")).Append('\n');
+        foreach (var pair in s_changes)
+            if ((!s_reported.TryGetValue(pair.Key, out string old) || old != pair.Value) && !s_closed.Any(top => pair.Key.StartsWith(top + "/")))
+                builder.Append(pair.Key).Append(": ").Append(pair.Value.Replace("\r\n", " ")).Append('\n');
         foreach (string closed in s_closed) builder.Append(closed).Append(": (closed)\n");
         s_changes.Clear();
         s_closed.Clear();
+        s_reported = s_lastScreen.ToDictionary(pair => pair.Key, pair => pair.Value.value);
         return builder.ToString();
     }
 }

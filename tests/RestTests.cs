@@ -24,14 +24,14 @@ public class RestTests
         Assert.Equal(perSec * 10 / 1000 * 3600, DDPlayerData.TotalMoney - before);
         Assert.Contains("쉬는 동안", output);
 
-        Game.Run("click DDDialogPanel.OnOkButtonClicked");
+        Game.Run("click DDDialogPanel.OnOkButtonClicked", "pause");
         ObscuredPrefs.SetLong("PauseTime", DateTime.Now.AddHours(-20).Ticks);
         before = DDPlayerData.TotalMoney;
         Game.Run("resume");
         Assert.Equal(perSec * 10 / 1000 * (int)DDGameManager.Instance.MaxOffTime, DDPlayerData.TotalMoney - before);
 
         // below the minimum time no dialog shows
-        Game.Run("click DDDialogPanel.OnOkButtonClicked");
+        Game.Run("click DDDialogPanel.OnOkButtonClicked", "pause");
         ObscuredPrefs.SetLong("PauseTime", DateTime.Now.AddSeconds(-60).Ticks);
         Assert.DoesNotContain("쉬는 동안", Game.Run("resume"));
     }

@@ -326,8 +326,8 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public int PlayCount { get; private set; }
-        public void Play() { PlayCount++; }
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
     }
 
     public class Animator : Behaviour

@@ -15,12 +15,25 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         public Sprite sprite { get; set; }
-        public float fillAmount { get; set; } = 1f;
+        float m_fillAmount = 1f;
+        public float fillAmount { get { return m_fillAmount; } set { m_fillAmount = System.Math.Clamp(value, 0f, 1f); } }
     }
 
     public class Selectable : Behaviour
     {
         public bool interactable { get; set; } = true;
+
+        // The OnClick call that the scene file wires to this widget: the handler, and its argument for a row of buttons.
+        public Component onClickTarget;
+        public string onClickHandler;
+        public object onClickArgument;
+
+        /// <summary>A press from the event system: a toggle flips, then the wired handler runs.</summary>
+        public void Press()
+        {
+            if (this is Toggle toggle) toggle.isOn = !toggle.isOn;
+            Engine.SendMessage(onClickTarget, onClickHandler, onClickArgument == null ? new object[0] : new[] { onClickArgument });
+        }
     }
 
     public class Button : Selectable { }

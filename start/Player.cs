@@ -230,7 +230,7 @@ public static class Player
             Image image = go.GetComponent<Image>();
             if (image != null && image.enabled)
                 value = image.fillAmount < 1 ? "(filled " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) + ")"
-                    : image.sprite == null || image.sprite.name == "blank" ? "(shown)" : "(shown: " + image.sprite.name + ")";
+                    : string.IsNullOrEmpty(image.sprite?.name) || image.sprite.name == "blank" ? "(shown)" : "(shown: " + image.sprite.name + ")";
             if (go.GetComponent<ParticleSystem>()?.isPlaying == true) value = "(shown)";
             Text text = go.GetComponent<Text>();
             if (text != null && text.enabled && text.text != "") value = text.text;
@@ -250,7 +250,7 @@ public static class Player
         {
             string name = t.gameObject.name;
             List<Transform> same = (t.parent == null ? Engine.Roots.Select(r => r.transform) : t.parent.Cast<Transform>()).Where(c => c.gameObject.name == name).ToList();
-            names.Insert(0, same.Count > 1 ? name + "#" + (same.IndexOf(t) + 1) : name);
+            names.Insert(0, same.IndexOf(t) > 0 ? name + "#" + (same.IndexOf(t) + 1) : name);
         }
         return string.Join("/", names.Where(n => n != "Canvas"));
     }

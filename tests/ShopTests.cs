@@ -39,7 +39,7 @@ public class ShopTests
         Scenes.Set(DDGameManager.Instance, "m_supporterMaxLevel", 4);   // supporter 1 is at level 3 (Lv.4)
         Game.Run("click DDMainPanel.OnSupporterButtonClicked", "click DDMainPanel.OnSupporterButtonClicked", "wait 0.1");
         Assert.Contains("can't be pressed now", Game.Run("click DDSupporterScrollItem#1.OnLevelUpButtonClicked"));
-        Assert.Contains("SupporterScrollItem#1/m_levelUpButton/m_levelUpButtonText: MAX", Game.Show());
+        Assert.Contains("SupporterScrollItem/m_levelUpButton/m_levelUpButtonText: MAX", Game.Show());
     }
 
     [Fact]

@@ -51,15 +51,10 @@ public class DDAchievementScrollItem : DDScrollItem
 	}
 
 	/// <summary>
-	/// RewardAchievement does not check the goal, so the press is refused here unless it is reached.
+	/// Relies on the button's state: Refresh lets it be pressed only when the goal is reached.
 	/// </summary>
 	public void OnRewardButtonClicked()
 	{
-		if (!DDPlayerData.IsAchievementRewardable(m_achievementType))
-		{
-			return;
-		}
-
 		int rewardValue = DDPlayerData.RewardAchievement(m_achievementType);
 		DDPlayerData.SaveToPrefs();
 

@@ -6,18 +6,10 @@ using UnityEngine;
 public class DDEffect : DDThing
 {
     [SerializeField]
-    private EffectCodes m_effectCode;
-
-    [SerializeField]
     private ParticleSystem m_particle;
 
     [SerializeField]
     private float m_lifeTime = 1.0f;
-
-    public EffectCodes EffectCode
-    {
-        get { return m_effectCode; }
-    }
 
     public override void TakeOff()
     {

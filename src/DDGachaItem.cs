@@ -18,11 +18,8 @@ public class DDGachaItem : MonoBehaviour
     [SerializeField]
     private Sprite m_superGemSprite;
 
-    public GachaItemTypes GachaItemType { get; private set; }
-
     public void SetInfo(GachaItemTypes gachaItemType, string label, GoodsTypes goodsType)
     {
-        GachaItemType = gachaItemType;
         m_labelText.text = label;
 
         switch (gachaItemType)

@@ -14,14 +14,10 @@ public class DDHero : MonoBehaviour
     private GameObject[] m_costumeList;
 
     /// <summary>
-    /// 타격 횟수
+    /// 타격 동작
     /// </summary>
-    public int TappedCount { get; private set; }
-
-    /// <summary>
-    /// 입고 있는 코스튬
-    /// </summary>
-    public CostumeTypes WornCostume { get; private set; }
+    [SerializeField]
+    private Animator m_animator;
 
     private void Awake()
     {
@@ -33,11 +29,9 @@ public class DDHero : MonoBehaviour
     /// </summary>
     public void ApplyCostume()
     {
-        WornCostume = DDPlayerData.CurrentCostume;
-
         for (int i = 0; i < m_costumeList.Length; i++)
         {
-            m_costumeList[i].SetActive(i == (int)WornCostume);
+            m_costumeList[i].SetActive(i == (int)DDPlayerData.CurrentCostume);
         }
     }
 
@@ -46,6 +40,6 @@ public class DDHero : MonoBehaviour
     /// </summary>
     public void Tap()
     {
-        TappedCount++;
+        m_animator.SetTrigger("Tap");
     }
 }

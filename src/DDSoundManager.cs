@@ -8,16 +8,31 @@ public class DDSoundManager : MonoBehaviour
     public static DDSoundManager Instance;
 
     /// <summary>
-    /// 재생 중인 배경음
+    /// 배경음 (반복 재생)
     /// </summary>
-    public AudioClip CurrentBGM { get; private set; }
+    [SerializeField]
+    private AudioSource m_bgmSource;
 
     /// <summary>
-    /// 재생된 효과음 수
+    /// 효과음
     /// </summary>
-    public int PlayedFxCount { get; private set; }
+    [SerializeField]
+    private AudioSource m_fxSource;
 
-    public int BGMVolumeLevel { get; set; }
+    private int m_bgmVolumeLevel;
+
+    /// <summary>
+    /// 배경음 음량 단계 (바꾸면 바로 적용)
+    /// </summary>
+    public int BGMVolumeLevel
+    {
+        get { return m_bgmVolumeLevel; }
+        set
+        {
+            m_bgmVolumeLevel = value;
+            m_bgmSource.volume = (float)value / DDGameManager.MaxVolumeLevel;
+        }
+    }
 
     public int FXVolumeLevel { get; set; }
 
@@ -25,6 +40,7 @@ public class DDSoundManager : MonoBehaviour
     {
         Instance = this;
 
+        m_bgmSource.loop = true;
         BGMVolumeLevel = PlayerPrefs.GetInt("BGMVolumeLevel", DDGameManager.MaxVolumeLevel);
         FXVolumeLevel = PlayerPrefs.GetInt("FXVolumeLevel", DDGameManager.MaxVolumeLevel);
     }
@@ -38,7 +54,8 @@ public class DDSoundManager : MonoBehaviour
 
     public void PlayBGM(AudioClip clip)
     {
-        CurrentBGM = clip;
+        m_bgmSource.clip = clip;
+        m_bgmSource.Play();
     }
 
     /// <summary>
@@ -51,6 +68,6 @@ public class DDSoundManager : MonoBehaviour
             return;
         }
 
-        PlayedFxCount++;
+        m_fxSource.PlayOneShot(clip, (float)FXVolumeLevel / DDGameManager.MaxVolumeLevel);
     }
 }

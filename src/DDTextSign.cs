@@ -7,18 +7,10 @@ using UnityEngine.UI;
 public class DDTextSign : DDThing
 {
     [SerializeField]
-    private TextSignTypes m_textSignType;
-
-    [SerializeField]
     private Text m_text;
 
     [SerializeField]
     private float m_lifeTime = 0.5f;
-
-    public TextSignTypes TextSignType
-    {
-        get { return m_textSignType; }
-    }
 
     public void TakeOff(string text)
     {

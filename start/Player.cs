@@ -21,6 +21,9 @@ public static class Player
     static readonly Dictionary<string, string> s_changes = new Dictionary<string, string>();
     static readonly HashSet<string> s_closed = new HashSet<string>();
     static readonly Dictionary<string, GameObject> s_tops = new Dictionary<string, GameObject>();
+    // The one-shots each audio source had played at the last frame, and those played since the last report.
+    static readonly Dictionary<AudioSource, int> s_heard = new Dictionary<AudioSource, int>();
+    static readonly Dictionary<string, int> s_sounds = new Dictionary<string, int>();
     static bool s_background;
 
     public static bool Quit { get; private set; }
@@ -46,6 +49,8 @@ public static class Player
         s_changes.Clear();
         s_closed.Clear();
         s_tops.Clear();
+        s_heard.Clear();
+        s_sounds.Clear();
     }
 
     static void Frame()
@@ -81,6 +86,16 @@ public static class Player
             s_tops[Path(go)] = go;
         s_closed.ExceptWith(s_tops.Keys);
         s_lastScreen = screen;
+        foreach (AudioSource source in Engine.Roots.SelectMany(r => r.GetComponentsInChildren<AudioSource>(true)))
+        {
+            s_heard.TryGetValue(source, out int heard);
+            foreach (var shot in source.PlayedOneShots.Skip(heard))
+            {
+                string sound = Path(source.gameObject) + ": (played " + shot.clip.name + ", volume " + shot.volume.ToString("0.00", CultureInfo.InvariantCulture) + ")";
+                s_sounds[sound] = s_sounds.GetValueOrDefault(sound) + 1;
+            }
+            s_heard[source] = source.PlayedOneShots.Count;
+        }
     }
 
     /// <summary>Why something that was on the screen is not reported any more.</summary>
@@ -232,6 +247,8 @@ public static class Player
                 value = image.fillAmount < 1 ? "(filled " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) + ")"
                     : string.IsNullOrEmpty(image.sprite?.name) || image.sprite.name == "blank" ? "(shown)" : "(shown: " + image.sprite.name + ")";
             if (go.GetComponent<ParticleSystem>()?.isPlaying == true) value = "(shown)";
+            if (go.GetComponent<AudioSource>() is AudioSource audio && audio.isPlaying)
+                value = "(playing " + audio.clip.name + (audio.loop ? ", looping" : "") + ", volume " + audio.volume.ToString("0.00", CultureInfo.InvariantCulture) + ")";
             Text text = go.GetComponent<Text>();
             if (text != null && text.enabled && text.text != "") value = text.text;
             if (go.GetComponent<InputField>() is InputField input && input.text != "") value = input.text;
@@ -269,6 +286,8 @@ public static class Player
             if ((!s_reported.TryGetValue(pair.Key, out string old) || old != pair.Value) && !s_closed.Any(top => pair.Key.StartsWith(top + "/")))
                 builder.Append(pair.Key).Append(": ").Append(pair.Value.Replace("\r\n", " ")).Append('\n');
         foreach (string closed in s_closed) builder.Append(closed).Append(": (closed)\n");
+        foreach (var sound in s_sounds) builder.Append(sound.Key).Append(sound.Value > 1 ? " x" + sound.Value : "").Append('\n');
+        s_sounds.Clear();
         s_changes.Clear();
         s_closed.Clear();
         s_reported = s_lastScreen.ToDictionary(pair => pair.Key, pair => pair.Value.value);

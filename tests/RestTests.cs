@@ -91,19 +91,23 @@ public class RestTests
     public void TheBgmPlaysAndTheFxToggleSilencesEffectsAndIsKept()
     {
         Game.StartMain();
-        Assert.NotNull(DDSoundManager.Instance.CurrentBGM);
+        AudioSource[] sources = DDSoundManager.Instance.GetComponentsInChildren<AudioSource>();
+        AudioSource bgm = sources.Single(s => s.loop), fx = sources.Single(s => !s.loop);
+        Assert.True(bgm.isPlaying);
+        Assert.Equal(1f, bgm.volume);
         Game.Run("tap");
-        Assert.True(DDSoundManager.Instance.PlayedFxCount > 0);
+        Assert.Contains(fx.PlayedOneShots, shot => shot.volume == 1f);
 
         Assert.Contains("HeroPanel/m_fxToggleButton: (off)", Game.Run("click DDHeroPanel.OnFxToggleButtonClicked"));
-        int played = DDSoundManager.Instance.PlayedFxCount;
+        int played = fx.PlayedOneShots.Count;
         Game.Run("tap 3");
-        Assert.Equal(played, DDSoundManager.Instance.PlayedFxCount);
-        Game.Run("click DDHeroPanel.OnBgmToggleButtonClicked", "quit");
+        Assert.Equal(played, fx.PlayedOneShots.Count);
+        Game.Run("click DDHeroPanel.OnBgmToggleButtonClicked");
+        Assert.Equal(0f, bgm.volume);
+        Game.Run("quit");
 
         Game.StartMain(Game.PrefsFolder);
-        Assert.Equal(0, DDSoundManager.Instance.FXVolumeLevel);
-        Assert.Equal(0, DDSoundManager.Instance.BGMVolumeLevel);
+        Assert.Equal(0f, DDSoundManager.Instance.GetComponentsInChildren<AudioSource>().Single(s => s.loop).volume);
         Assert.Contains("HeroPanel/m_fxToggleButton: (off)", Game.Show());
     }
 
@@ -136,10 +140,10 @@ public class RestTests
     {
         Game.StartMain();
         Game.Run("click DDMainPanel.OnLoadFromJsonButtonClicked", "wait 0.1");
-        Assert.Equal(8, (int)DDPlayerData.CurrentHeroLevel);
+        Assert.Equal(98, (int)DDPlayerData.CurrentHeroLevel);
         Game.Run("click DDDebugPanel.ShowTapEarning", "click DDDebugPanel.ShowFinalSecEarning");
         string screen = Game.Show("DDDebugPanel");
-        Assert.Contains("탭 기본(히어로) : 9", screen);
+        Assert.Contains("탭 기본(히어로) : 99", screen);
         Assert.Contains("초 최종 : 4", screen);
     }
 

@@ -17,12 +17,12 @@ public class RuleTests
     public void GradeStartsAtItsNeededLevelAndTheLastGradeHasNoNext()
     {
         Game.StartMain();
-        Assert.Equal(0, DDUpgradeDataManager.GetGradeByHeroLevel(9));
-        Assert.Equal(1, DDUpgradeDataManager.GetGradeByHeroLevel(10));
-        Assert.Equal(1, DDUpgradeDataManager.GetGradeByHeroLevel(29));
-        Assert.Equal(2, DDUpgradeDataManager.GetGradeByHeroLevel(30));
+        Assert.Equal(0, DDUpgradeDataManager.GetGradeByHeroLevel(99));
+        Assert.Equal(1, DDUpgradeDataManager.GetGradeByHeroLevel(100));
+        Assert.Equal(1, DDUpgradeDataManager.GetGradeByHeroLevel(199));
+        Assert.Equal(2, DDUpgradeDataManager.GetGradeByHeroLevel(200));
 
-        DDPlayerData.CurrentHeroLevel = 460;
+        DDPlayerData.CurrentHeroLevel = 950;
         DDPlayerData.CalculateAll();
         Assert.True(DDPlayerData.IsMaxGrade());
         Assert.Equal(-1, DDPlayerData.NextGradeUpLevel);
@@ -32,11 +32,11 @@ public class RuleTests
     public void CalculateAllMultipliesTapEarningByGearAndGradeAndSecEarningByMedia()
     {
         Game.StartMain();
-        DDPlayerData.CurrentHeroLevel = 10;                       // earning 11, grade 1 (x2)
+        DDPlayerData.CurrentHeroLevel = 100;                      // earning 101, grade 1 (x2)
         DDPlayerData.CurrentGearLevel = 2;                        // three gears of rate 1: x3
         for (int i = 0; i < 4; i++) DDPlayerData.LevelUpSupporter(SupporterTypes.Supporter00);   // level 3: 1 + 1*1*3 = 4 a second
         DDPlayerData.CalculateAll();
-        Assert.Equal(66, (int)DDPlayerData.TotalEarningPerTapWithoutBooster);
+        Assert.Equal(606, (int)DDPlayerData.TotalEarningPerTapWithoutBooster);
         Assert.Equal(4, (int)DDPlayerData.TotalEarningPerSecWithoutBooster);
 
         DDPlayerData.CurrentMediaLevel = 0;                       // media rate 2

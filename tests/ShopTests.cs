@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issue 4: the shops, gacha, goods and loot boxes, from the test save (50만원, 50 gems, supporter 1 at Lv.4).</summary>
+/// <summary>Issue 4: the shops, gacha, goods and loot boxes, from the test save (100만원, 50 gems, supporter 1 at Lv.4).</summary>
 public class ShopTests
 {
     static void StartWithTestSave()
@@ -25,7 +25,7 @@ public class ShopTests
         Assert.Equal(before - price, DDPlayerData.TotalMoney);
         Assert.Equal(0, DDPlayerData.GetSupporterLevel(SupporterTypes.Supporter01));
         Assert.Contains("MainPanel/m_supporterList[1]: 알바생", hire);
-        Assert.Contains(DDEffectPool.Instance.GetComponentsInChildren<DDEffect>(), e => e.EffectCode == EffectCodes.DeployedBlue);
+        Assert.Contains("EffectPool/DeployedBlue/m_particle: (shown)", hire);
         Assert.Equal(4 + 6, (int)DDPlayerData.TotalEarningPerSecWithoutBooster);
 
         // supporter 3 waits for supporter 2 to reach NextSupporterUnlockLevel levels
@@ -51,7 +51,7 @@ public class ShopTests
         string bought = Game.Run("click DDGearScrollItem#4.OnBuyButtonClicked");
         Assert.Equal(3, (int)DDPlayerData.CurrentGearLevel);
         Assert.Contains("m_room00NewGearList[3]: 장비 1-4", bought);
-        Assert.Equal(9 * 4, (int)DDPlayerData.TotalEarningPerTapWithoutBooster);   // hero earning 9, four gears
+        Assert.Equal(99 * 4, (int)DDPlayerData.TotalEarningPerTapWithoutBooster);   // hero earning 99, four gears
 
         Assert.Contains("1세트 장비를 모두 모아야 합니다.", Game.Run("click DDGearPanel.OnSetButtonClicked 1"));
         Assert.Equal(0, DDPlayerManager.Instance.CurrentGearSet);
@@ -70,11 +70,13 @@ public class ShopTests
         float interval = DDPlayerData.AutoTapIntervalTime;
         Game.Run("click DDMainPanel.OnCostumeButtonClicked", "wait 0.1");
         Assert.Contains("can't be pressed now", Game.Run("click DDCostumeScrollItem#3.OnBuyButtonClicked"));
-        Assert.Contains("Hero/m_costumeList[1]: 정장", Game.Run("click DDCostumeScrollItem#2.OnBuyButtonClicked"));
-        Assert.Equal(CostumeTypes.Suit, DDHero.Instance.WornCostume);
+        string bought = Game.Run("click DDCostumeScrollItem#2.OnBuyButtonClicked");
+        Assert.Contains("Hero/m_costumeList[1]: 정장", bought);
+        Assert.Contains("Hero/m_costumeList[0]: (hidden)", bought);
         Assert.True(DDPlayerData.AutoTapIntervalTime < interval);
-        Game.Run("click DDCostumeScrollItem#1.OnEquipButtonClicked");
-        Assert.Equal(CostumeTypes.Training, DDHero.Instance.WornCostume);
+        string equipped = Game.Run("click DDCostumeScrollItem#1.OnEquipButtonClicked");
+        Assert.Contains("Hero/m_costumeList[0]: 츄리닝", equipped);
+        Assert.Contains("Hero/m_costumeList[1]: (hidden)", equipped);
     }
 
     [Fact]
@@ -137,11 +139,11 @@ public class ShopTests
         Game.Run("click DDGachaPanel.OnGachaButtonClicked 0", "click DDGachaPanel.OnGachaButtonClicked 1", "click DDGachaPanel.OnGachaButtonClicked 2");
         Assert.Equal(gems - DDGameManager.Instance.GachaPrice, (int)DDPlayerData.TotalGem);
 
-        DDGachaItem[] items = DDGachaPanel.Instance.GetComponentsInChildren<DDGachaItem>();
-        Assert.Equal(3, items.Length);
-        int goodsPrizes = items.Count(i => i.GachaItemType == GachaItemTypes.GachaItemGoods);
-        Assert.Equal(goodsPrizes, DDPlayerData.GoodsCountList.Sum(c => (int)c));
-        Assert.True(DDPlayerData.TotalSuperGem >= superGems + items.Count(i => i.GachaItemType == GachaItemTypes.GachaItemSuperGem));
+        // the prizes as the boxes show them: a goods' name, "x n개" super gems, or money
+        string[] prizes = Game.Show("DDGachaPanel").Split('\n').Where(l => l.Contains("/m_labelText: ")).Select(l => l.Substring(l.IndexOf(": ") + 2)).ToArray();
+        Assert.Equal(3, prizes.Length);
+        Assert.Equal(prizes.Count(p => p.StartsWith("굿즈")), DDPlayerData.GoodsCountList.Sum(c => (int)c));
+        Assert.Equal(superGems + prizes.Where(p => p.StartsWith("x ")).Sum(p => int.Parse(p.Substring(2, p.Length - 3))), (int)DDPlayerData.TotalSuperGem);
     }
 
     [Fact]

@@ -86,6 +86,7 @@ public class StartTests
         Assert.Equal(2, (int)DDPlayerData.HeroEarningPerTap);
         Assert.True(DDPlayerData.TotalMoney <= 1000 - price + 1);
 
+        DDPlayerData.TotalMoney = 5000000;
         for (int i = 1; i < DDUpgradeDataManager.GetGradeInfo(1).NeededHeroLevel; i++) Game.Run("click DDHeroPanel.OnLevelUpButtonClicked");
         Assert.Contains("GradeUpPanel/m_titleText: 등급 상승! 알바", Game.Show());
         Assert.Contains("MainPanel/m_gradeText: 알바     (부스터 2배)", Game.Show());

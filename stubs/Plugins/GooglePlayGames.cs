@@ -1,5 +1,7 @@
 // Stand-in for the Google Play Games plug-in (GooglePlayGames, GooglePlayGames.BasicApi), a sign-in
-// service that is not rebuilt: the game only imports the namespaces.
+// service that is not rebuilt: PlayGamesPlatform.Instance.ShowSelectSavedGameUI (DDPlayerManager's
+// saved-games list) prints that the signed-in player has no saved games; sign-in itself is Social's
+// (Core.cs).
 namespace GooglePlayGames
 {
     public class PlayGamesPlatform

@@ -1,17 +1,12 @@
-// Stand-in for UnityEngine.Analytics: transactions are recorded in memory.
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine.Analytics: a transaction is accepted and sent nowhere (no analytics service here).
 namespace UnityEngine.Analytics
 {
     public enum AnalyticsResult { Ok }
 
     public static class Analytics
     {
-        public static readonly List<string> Transactions = new List<string>();
-
         public static AnalyticsResult Transaction(string productId, decimal amount, string currency, string receiptPurchaseData, string signature)
         {
-            Transactions.Add(productId + " " + amount + " " + currency);
             return AnalyticsResult.Ok;
         }
     }

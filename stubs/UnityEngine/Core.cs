@@ -158,6 +158,21 @@ namespace UnityEngine
 
     public class AudioClip : Object { }
 
+    /// <summary>An audio source: the audio device is the host's, so nothing is heard; the source keeps
+    /// what it plays (clip, loop, volume) and each one-shot it played, with its volume.</summary>
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip { get; set; }
+        public bool loop { get; set; }
+        public float volume { get; set; } = 1f;
+        public bool isPlaying { get; private set; }
+        public readonly List<(AudioClip clip, float volume)> PlayedOneShots = new List<(AudioClip, float)>();
+
+        public void Play() { isPlaying = clip != null; }
+
+        public void PlayOneShot(AudioClip clip, float volumeScale) { PlayedOneShots.Add((clip, volume * volumeScale)); }
+    }
+
     /// <summary>Resources: text assets read from the game's Resources folder; prefabs the host registered.</summary>
     public static class Resources
     {
@@ -335,6 +350,8 @@ namespace UnityEngine
         readonly Dictionary<string, float> m_floats = new Dictionary<string, float>();
         public void SetFloat(string name, float value) { m_floats[name] = value; }
         public float GetFloat(string name) { return m_floats.TryGetValue(name, out float v) ? v : 0; }
+        /// <summary>No animation runs here: a trigger starts nothing.</summary>
+        public void SetTrigger(string name) { }
     }
 
     public struct AnimatorStateInfo { }

@@ -112,7 +112,6 @@ namespace UnityEngine.Purchasing
         {
             readonly IStoreListener m_listener;
             public ProductCollection products { get; }
-            public readonly List<Product> Confirmed = new List<Product>();
 
             public StoreController(IStoreListener listener, Product[] all)
             {
@@ -135,7 +134,7 @@ namespace UnityEngine.Purchasing
                 }
             }
 
-            public void ConfirmPendingPurchase(Product product) { Confirmed.Add(product); }
+            public void ConfirmPendingPurchase(Product product) { }
         }
     }
 }

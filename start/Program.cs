@@ -11,7 +11,11 @@ public static class Program
         while (!Player.Quit && (line = Console.ReadLine()) != null)
         {
             if (Environment.GetEnvironmentVariable("PROGRAM_ECHO") == "1") Console.WriteLine("> " + line);
-            Console.Write(Player.Execute(line));
+            try { Console.Write(Player.Execute(line)); }
+            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is OverflowException)
+            {
+                Console.WriteLine("(" + line.Trim() + ": a number is missing or not a number)");
+            }
         }
         if (!Player.Quit) Player.Execute("quit");
     }

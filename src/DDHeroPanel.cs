@@ -91,8 +91,8 @@ public class DDHeroPanel : DDPanel
 		DDPlayerData.ReduceMoney(DDPlayerData.NextHeroLevelUpPrice);
 		DDPlayerData.LevelUpHero();
 
-		// At max grade there is no grade-up check and no score report.
-		if (!DDPlayerData.IsMaxGrade())
+		// At max grade (before this purchase) there is no grade-up check and no score report.
+		if (nextGradeUpLevel > 0L)
 		{
 			if ((int)DDPlayerData.CurrentHeroLevel == nextGradeUpLevel)
 			{

@@ -22,7 +22,7 @@ public class RuleTests
         Assert.Equal(1, DDUpgradeDataManager.GetGradeByHeroLevel(199));
         Assert.Equal(2, DDUpgradeDataManager.GetGradeByHeroLevel(200));
 
-        DDPlayerData.CurrentHeroLevel = 950;
+        DDPlayerData.CurrentHeroLevel = 499;
         DDPlayerData.CalculateAll();
         Assert.True(DDPlayerData.IsMaxGrade());
         Assert.Equal(-1, DDPlayerData.NextGradeUpLevel);

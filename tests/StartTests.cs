@@ -90,6 +90,16 @@ public class StartTests
         for (int i = 1; i < DDUpgradeDataManager.GetGradeInfo(1).NeededHeroLevel; i++) Game.Run("click DDHeroPanel.OnLevelUpButtonClicked");
         Assert.Contains("GradeUpPanel/m_titleText: 등급 상승! 알바", Game.Show());
         Assert.Contains("MainPanel/m_gradeText: 알바     (부스터 2배)", Game.Show());
+
+        // The level-up that reaches the last grade opens the panel too, with no next grade.
+        Game.Run("wait 2.5", "click DDGradeUpPanel.Close");
+        DDPlayerData.CurrentHeroLevel = DDUpgradeDataManager.GetGradeInfo(DDUpgradeDataManager.GetGradeCount() - 1).NeededHeroLevel - 1;
+        DDPlayerData.TotalMoney = BigInteger.Pow(10, 30);
+        DDPlayerData.CalculateAll();
+        string last = Game.Run("wait 0.1", "click DDHeroPanel.OnLevelUpButtonClicked", "wait 2.5");
+        Assert.Contains("GradeUpPanel/m_titleText: 등급 상승! 대리", last);
+        Assert.DoesNotContain("m_nextDescText", last);
+        Assert.Contains("MainPanel/m_nextGradeLevelText: MAX", last);
     }
 
     [Fact]

@@ -211,11 +211,19 @@ public class DDCouponPanel : DDPopUpPanel
 		// 4. 쿠폰 확인 요청 성공.
 		// ########################################################################################################
 		// 패킷의 정보를 가져옮
-		string resultJson = DDAES256Cipher.AES_decrypt(www.text, SECURITY_KEY.Replace("^", string.Empty));
 		// The reply is decrypted with the same key. A result_code of 0 means success; any other
-		// value is shown as a ServerCodeTypes error.
-		Hashtable resultJsonData = (Hashtable)DDMiniJSON.JsonDecode(resultJson);
-		int resultCode = int.Parse(resultJsonData["result_code"].ToString());
+		// value is shown as a ServerCodeTypes error, and a reply that can't be read as a server error.
+		Hashtable resultJsonData = null;
+		int resultCode = (int)ServerCodeTypes.ERROR_DBCONN;
+		try
+		{
+			string resultJson = DDAES256Cipher.AES_decrypt(www.text, SECURITY_KEY.Replace("^", string.Empty));
+			resultJsonData = (Hashtable)DDMiniJSON.JsonDecode(resultJson);
+			resultCode = int.Parse(resultJsonData["result_code"].ToString());
+		}
+		catch (System.Exception)
+		{
+		}
 
 		// ########################################################################################################
 		// 5. 성공 코드일 경우.
@@ -264,9 +272,17 @@ public class DDCouponPanel : DDPopUpPanel
 					else
 					{
 						// 패킷의 정보를 가져옮
-						string resultPackageJson = DDAES256Cipher.AES_decrypt(savePackageUsedReq.text, SECURITY_KEY.Replace("^", string.Empty));
-						Hashtable resultPackageJsonData = (Hashtable)DDMiniJSON.JsonDecode(resultPackageJson);
-						int resultPackageCode = int.Parse(resultPackageJsonData["result_code"].ToString());
+						// A reply that can't be read is shown as a server error.
+						int resultPackageCode = (int)ServerCodeTypes.ERROR_DBCONN;
+						try
+						{
+							string resultPackageJson = DDAES256Cipher.AES_decrypt(savePackageUsedReq.text, SECURITY_KEY.Replace("^", string.Empty));
+							Hashtable resultPackageJsonData = (Hashtable)DDMiniJSON.JsonDecode(resultPackageJson);
+							resultPackageCode = int.Parse(resultPackageJsonData["result_code"].ToString());
+						}
+						catch (System.Exception)
+						{
+						}
 
 						// 성공 코드
 						if(resultPackageCode == 0) 

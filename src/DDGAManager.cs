@@ -26,7 +26,8 @@ public class DDGAManager : MonoBehaviour {
 			m_ga = (Instantiate(googleAnalyticsPrefab) as GameObject).GetComponent<GoogleAnalyticsV4>();
 		}
 
-		m_ga.StartSession();
+		if (m_ga != null)
+			m_ga.StartSession();
 	}
 
 	//* 画面の起動を見てもらう */
@@ -38,7 +39,8 @@ public class DDGAManager : MonoBehaviour {
 	public void LogScreen(string name)
 	{
 		// Screen names become paths, e.g. "Home" is logged as "/Home".
-		m_ga.LogScreen( "/" + name );
+		if (m_ga != null)
+			m_ga.LogScreen( "/" + name );
 	}
 
 	//* 行動を見る */
@@ -46,36 +48,43 @@ public class DDGAManager : MonoBehaviour {
 	{
 		// Both overloads add the same "@" and "!" prefixes, so string calls and enum calls report
 		// under matching names.
-		m_ga.LogEvent("@" + category, "!" + action, eventLabel, value);
+		if (m_ga != null)
+			m_ga.LogEvent("@" + category, "!" + action, eventLabel, value);
 	}
 	
 	public void LogEvent( GACategoryCodes categoryCode, GAActionCodes actionCode, string eventLabel = "", long value = 0 )
 	{
-		m_ga.LogEvent( "@" + categoryCode.ToString(), "!" + actionCode.ToString(), eventLabel, value );
+		if (m_ga != null)
+			m_ga.LogEvent( "@" + categoryCode.ToString(), "!" + actionCode.ToString(), eventLabel, value );
 	}
 
 	public void LogItem(ItemHitBuilder builder)
 	{
-		m_ga.LogItem(builder);
+		if (m_ga != null)
+			m_ga.LogItem(builder);
 	}
 
 	public void LogTransaction(TransactionHitBuilder builder)
 	{
-		m_ga.LogTransaction(builder);
+		if (m_ga != null)
+			m_ga.LogTransaction(builder);
 	}
 
 	public void DispatchHits()
 	{
-		m_ga.DispatchHits();
+		if (m_ga != null)
+			m_ga.DispatchHits();
 	}
 
 	public void Dispose()
 	{
-		m_ga.Dispose();
+		if (m_ga != null)
+			m_ga.Dispose();
 	}
 
 	public void OnApplicationQuit()
 	{
-		m_ga.StopSession();
+		if (m_ga != null)
+			m_ga.StopSession();
 	}
 }

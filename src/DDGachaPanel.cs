@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using System.Numerics;
+using Vector3 = UnityEngine.Vector3;
 using DG.Tweening;
 
 public class DDGachaPanel : DDPanel

@@ -595,9 +595,9 @@ public class DDMainPanel : DDPanel {
 	}
 
 	public void OnUseBoosterButtonClicked(int idx) {
-		// A per-second booster is refused up front when the player has no per-second earning.
-		// Otherwise gems would be spent on a zero-gain boost.
-		if (idx == (int)BoosterTypes.SecEarningBooster && DDPlayerData.TotalEarningPerSecWithoutBooster <= BigInteger.Zero) {
+		// A per-second booster, normal or super, is refused up front when the player has no
+		// per-second earning. Otherwise gems would be spent on a zero-gain boost.
+		if ((idx == (int)BoosterTypes.SecEarningBooster || idx == (int)BoosterTypes.SuperSecEarningBooster) && DDPlayerData.TotalEarningPerSecWithoutBooster <= BigInteger.Zero) {
 			DDDialogManager.Instance.GetDialog().Open(string.Empty, DDLocalizationManager.GetText("DialogPanel.NoEarningPerSecWarning"), DDLocalizationManager.GetText("Common.OK"), null, true);
 			return;
 		}

@@ -7,6 +7,8 @@ using GooglePlayGames;
 using GooglePlayGames.BasicApi;
 using UnityEngine.EventSystems;
 using System.Numerics;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// 메인씬 관리 클래스
@@ -413,7 +415,7 @@ public class DDMainScene : DDScene
                 }
 
                 // UGUI 위에 있는 경우가 아니라면
-                if (!EventSystem.current.IsPointerOverGameObject(0))
+                if (!EventSystem.current.IsPointerOverGameObject(Input.touches[i].fingerId))
                 {
                     // 첫번째 터치에 한해
                     if (i == 0)
@@ -668,8 +670,9 @@ public class DDMainScene : DDScene
             // 주인공 타격 처리
             DDHero.Instance.Tap();
 
-            // 터치 사운드 출력
-            DDSoundManager.Instance.PlayFx(m_tapFx);
+            // 터치 사운드 출력 (a manual tap plays it once, below)
+            if (!isManually)
+                DDSoundManager.Instance.PlayFx(m_tapFx);
         }
       
         // 매뉴얼 터치인 경우
@@ -934,7 +937,7 @@ public class DDMainScene : DDScene
             }
 
             // 광고 보기 로그 전송
-            DDGAManager.Instance.LogEvent(GACategoryCodes.Ad, GAActionCodes.Ad_Normal_Start, string.Empty, 1);
+            DDGAManager.Instance.LogEvent(GACategoryCodes.Ad, GAActionCodes.Ad_Special_Start, string.Empty, 1);
         }
     }
 
@@ -1028,6 +1031,9 @@ public class DDMainScene : DDScene
         // 초기화된게 아닌 경우
         if (pauseTime > 0)
         {
+            // The stored time is cleared once read, so the same time away is paid only once.
+            CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetLong("PauseTime", 0);
+
             // 멈추었던 시간 계산
             TimeSpan diff = DateTime.Now - new DateTime(pauseTime);
             // Elapsed seconds are capped at MaxOffTime. A negative gap, such as when the clock was
@@ -1139,7 +1145,7 @@ public class DDMainScene : DDScene
             yield return null;
         }
 
-        // Any exception from decrypting, parsing or a missing result_code is swallowed without a
+        // Any exception from decrypting, parsing or a missing result_code shows the server error
         // dialog.
         try
         {
@@ -1181,6 +1187,7 @@ public class DDMainScene : DDScene
         }
         catch (System.Exception)
         {
+            DDDialogManager.Instance.GetDialog().Open(string.Empty, DDLocalizationManager.GetText("DialogPanel.ServerError"), DDLocalizationManager.GetText("Common.OK"), null, true);
         }
 
         DDLoadingLockPanel.Instance.Deactivate();
@@ -1271,6 +1278,7 @@ public class DDMainScene : DDScene
         }
         catch (System.Exception)
         {
+            DDDialogManager.Instance.GetDialog().Open(string.Empty, DDLocalizationManager.GetText("DialogPanel.ServerError"), DDLocalizationManager.GetText("Common.OK"), null, true);
         }
 
         // The order matters: load, recompute prices and income from the new data, save, then clear

@@ -1213,9 +1213,7 @@ public static class DDPlayerData
 		writer.Write((float)value);
 		writer.Flush();
 		ms.Close();
-		// GetBuffer returns the stream's whole internal buffer, which can be longer than the four
-		// bytes written.
-		return ms.GetBuffer();
+		return ms.ToArray();
 	}
 	
 	public static void Deserialize(byte[] data)
@@ -1233,9 +1231,7 @@ public static class DDPlayerData
 		// The account is taken from the live social login, not from the stored UserAccount field;
 		// when logged out it is empty.
 		table.Add("UserAccount", DDSocialManager.Instance.IsLoggedIn ? DDSocialManager.Instance.UserId : string.Empty);
-		// The cloud copy always carries this fixed nickname, and LoadFromJson assigns it to
-		// Nickname, so a cloud restore replaces the local nickname with it.
-		table.Add("Nickname", "lalala");
+		table.Add("Nickname", Nickname);
 		table.Add("IsRemoveAds", IsRemoveAds ? "Y" : "N");
 		table.Add("TimeCheatingCount", (int)TimeCheatingCount);
 		table.Add("UsedCouponPackList", (string)UsedCouponPackList);
@@ -1307,10 +1303,9 @@ public static class DDPlayerData
 	public static void LoadFromJson(string data)
 	{
 		CurrentSupporterLevelList.Clear();
-		// Clone returns a new array that is not kept, so these two calls leave the cafe and
-		// company arrays unchanged; their old values stay unless the JSON overwrites them.
-		m_cyberCafeEarningList.Clone();
-		m_companyBoughtList.Clone();
+		// The cafe earnings and company bought flags are cleared; the JSON sets them again.
+		System.Array.Clear(m_cyberCafeEarningList, 0, m_cyberCafeEarningList.Length);
+		System.Array.Clear(m_companyBoughtList, 0, m_companyBoughtList.Length);
 		m_achievedValueList.Clear();
 		m_nextAchievementLevelList.Clear();
 
@@ -1356,8 +1351,7 @@ public static class DDPlayerData
 		CurrentCyberCafeLevel = int.Parse(table["CurrentCyberCafeLevel"].ToString());
 		
 		ArrayList cyberCafeList = (ArrayList)table["CyberCafe"];
-		// Extra cafe entries in the JSON are ignored by the Length check; missing ones keep their
-		// current values.
+		// Extra cafe entries in the JSON are ignored by the Length check; missing ones stay cleared.
 		for (int i = 0; i < cyberCafeList.Count; ++i)
 		{
 			Hashtable cafe = (Hashtable)cyberCafeList[i];

@@ -44,6 +44,10 @@ public class GemTests
         Assert.Contains("광고를 보고 보석을 받을까요?", Game.Run("click DDMainPanel.OnUseBoosterButtonClicked 1"));
         Game.Run("click DDDialogPanel.OnNoButtonClicked");
         Assert.Contains("슈퍼 보석이 부족합니다.", Game.Run("click DDMainPanel.OnUseBoosterButtonClicked 3"));
+        Game.Run("click DDDialogPanel.OnOkButtonClicked");
+        DDPlayerData.AddSuperGem(5);
+        Assert.Contains("초당 수익이 없으면 쓸 수 없습니다", Game.Run("click DDMainPanel.OnUseBoosterButtonClicked 4"));
+        Assert.Equal(5, (int)DDPlayerData.TotalSuperGem);
         Assert.True(DDMainScene.Instance.RemainBoosterTimeList.All(t => t <= 0));
     }
 

@@ -23,6 +23,10 @@ public class RestTests
         string output = Game.Run("resume");
         Assert.Equal(perSec * 10 / 1000 * 3600, DDPlayerData.TotalMoney - before);
         Assert.Contains("쉬는 동안", output);
+        // a new scene's start does not pay the same time away again
+        Game.Run("click DDDialogPanel.OnOkButtonClicked");
+        DDMainScene.Instance.ChangeScene("MainScene");
+        Assert.DoesNotContain("쉬는 동안", Game.Run("wait 0.1"));
 
         Game.Run("click DDDialogPanel.OnOkButtonClicked", "pause");
         ObscuredPrefs.SetLong("PauseTime", DateTime.Now.AddHours(-20).Ticks);
@@ -157,6 +161,9 @@ public class RestTests
         Game.Run("wait 0.1");
         Assert.Equal(loads + 1, Engine.SceneLoadCount);
         Assert.Equal("MainScene", Engine.ActiveSceneName);
+
+        // analytics without its prefab logs nothing and throws nothing
+        new GameObject("GAManager").AddComponent<DDGAManager>().LogEvent(GACategoryCodes.Main, GAActionCodes.MainStart);
 
         DDComboManager.Instance.CheckCombo();
         DDComboManager.Instance.CheckCombo();

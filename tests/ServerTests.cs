@@ -4,6 +4,8 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Numerics;
+using System.Text;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 using GameServer = server::GameServer;
@@ -15,14 +17,39 @@ public class ServerTests : IDisposable
 
     public ServerTests()
     {
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
+        int port = FreePort();
         m_server = new GameServer(port, Path.Combine(Path.GetTempPath(), "program-tests", Guid.NewGuid().ToString("N")), Path.Combine(AppContext.BaseDirectory, "coupons.json"));
         m_server.Start();
         Environment.SetEnvironmentVariable("PROGRAM_SERVER_URL", "http://127.0.0.1:" + port);
         Environment.SetEnvironmentVariable("SOCIAL_PLAYER_ID", "player1");
+    }
+
+    static int FreePort()
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return port;
+    }
+
+    /// <summary>A server that answers every request with a body that is not the game's encrypted JSON.</summary>
+    static string JunkServer()
+    {
+        string url = "http://127.0.0.1:" + FreePort() + "/";
+        HttpListener junk = new HttpListener();
+        junk.Prefixes.Add(url);
+        junk.Start();
+        Task.Run(async () =>
+        {
+            while (true)
+            {
+                HttpListenerContext context = await junk.GetContextAsync();
+                context.Response.OutputStream.Write(Encoding.UTF8.GetBytes("hello"));
+                context.Response.Close();
+            }
+        });
+        return url;
     }
 
     public void Dispose()
@@ -84,11 +111,25 @@ public class ServerTests : IDisposable
         Game.Run("click DDDialogPanel.OnOkButtonClicked");
         Assert.Contains("서버 오류가 발생했습니다.", Game.Run("wait 0.1") + ShowError(ServerCodeTypes.ERROR_DBCONN));
         Assert.Contains("서버 데이터가 올바르지 않습니다.", ShowError(ServerCodeTypes.ERROR_MAIN_LOAD));
+        Game.Run("click DDDialogPanel.OnOkButtonClicked");
+
+        // a reply that can't be read, to the save of a one-time code (and to the check, below), is a server error
+        string junk = JunkServer();
+        Scenes.Set(DDGameManager.Instance, "m_couponSaveUrl", junk);
+        string unread = Coupon("vip0001");
+        Assert.Contains("서버 오류가 발생했습니다.", unread);
+        Assert.Contains("CouponPanel: (closed)", unread);
+        Game.Run("click DDDialogPanel.OnOkButtonClicked");
 
         m_server.Stop();
         string down = Coupon("gift0001");
         Assert.Contains("인터넷 연결을 확인해 주세요.", down);
         Assert.Contains("CouponPanel: (closed)", down);
+        Game.Run("click DDDialogPanel.OnOkButtonClicked");
+        Scenes.Set(DDGameManager.Instance, "m_couponCheckUrl", junk);
+        Assert.Contains("서버 오류가 발생했습니다.", Coupon("gift0001"));
+        Assert.False(DDLoadingLockPanel.Instance.isActiveAndEnabled);
+        Assert.Equal(0, (int)DDPlayerData.TotalGem);
     }
 
     static string ShowError(ServerCodeTypes code)
@@ -108,6 +149,7 @@ public class ServerTests : IDisposable
         Assert.Contains("서버에 저장된 데이터가 없습니다.", Game.Run("click DDSettingPanel.OnCloudLoadButtonClicked", "wait 0.1") + Game.WaitForServer());
 
         Game.Run("click DDDialogPanel.OnOkButtonClicked", "tap 10");
+        DDPlayerData.Nickname = "철수";
         BigInteger saved = DDPlayerData.TotalMoney;
         Assert.Contains("서버에 저장했습니다.", Game.Run("click DDSettingPanel.OnCloudSaveButtonClicked", "wait 0.1") + Game.WaitForServer());
         Assert.Equal("player1", (string)DDPlayerData.UserAccount);
@@ -115,6 +157,7 @@ public class ServerTests : IDisposable
         Game.Run("click DDDialogPanel.OnOkButtonClicked", "tap 10");
         Assert.Contains("서버에서 불러왔습니다.", Game.Run("click DDSettingPanel.OnCloudLoadButtonClicked", "wait 0.1") + Game.WaitForServer());
         Assert.InRange((int)DDPlayerData.TotalMoney, (int)saved, (int)saved + 3);
+        Assert.Equal("철수", DDPlayerData.Nickname);
         Game.Run("click DDDialogPanel.OnOkButtonClicked");
 
         Game.Run("click DDSettingPanel.OnCloudLoadButtonClicked"); Game.WaitForServer(); Game.Run("click DDDialogPanel.OnOkButtonClicked");

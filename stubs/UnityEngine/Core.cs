@@ -275,6 +275,7 @@ namespace UnityEngine
     {
         public TouchPhase phase { get; set; }
         public Vector2 position { get; set; }
+        public int fingerId { get; set; }
     }
 
     public static class Input

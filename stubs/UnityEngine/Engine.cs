@@ -178,7 +178,11 @@ namespace UnityEngine
             while (co.m_stack.Count > 0 && !co.m_done)
             {
                 IEnumerator top = co.m_stack.Peek();
-                if (!top.MoveNext()) { co.m_stack.Pop(); continue; }
+                bool more;
+                // As in Unity, a coroutine that throws is logged and ends; the frame goes on.
+                try { more = top.MoveNext(); }
+                catch (Exception e) { Debug.LogException(e); break; }
+                if (!more) { co.m_stack.Pop(); continue; }
                 object value = top.Current;
                 if (value is IEnumerator nested) { co.m_stack.Push(nested); continue; }
                 if (value is WaitForSeconds w) w.m_until = Time.time + w.m_seconds;

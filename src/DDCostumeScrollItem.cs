@@ -137,7 +137,7 @@ public class DDCostumeScrollItem : DDScrollItem
 				m_equipButtonText.text = DDLocalizationManager.GetText("CostumePanel.Equip");
 			}
 		}
-		else if ((int)m_costumeType == 0 || (int)DDPlayerData.CurrentCostumeLevel == (int)m_costumeType - 1)
+		else if (m_costumeType == 0 || (int)DDPlayerData.CurrentCostumeLevel == (int)m_costumeType - 1)
 		{
 			m_titleText.enabled = true;
 			m_commentText.text = DDLocalizationManager.GetText("Costume." + m_costumeType.ToString() + ".Comment");
@@ -178,7 +178,7 @@ public class DDCostumeScrollItem : DDScrollItem
 			m_availableFrameImage.enabled = false;
 			m_gotFrameImage.enabled = true;
 		}
-		else if ((int)m_costumeType == 0 || (int)DDPlayerData.CurrentCostumeLevel == (int)m_costumeType - 1)
+		else if (m_costumeType == 0 || (int)DDPlayerData.CurrentCostumeLevel == (int)m_costumeType - 1)
 		{
 			// Equal money counts as affordable.
 			if (DDPlayerData.TotalMoney >= m_info.BasePrice)

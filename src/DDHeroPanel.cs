@@ -46,7 +46,7 @@ public class DDHeroPanel : DDPanel
 		base.RefreshAll();
 		
 		// The level is shown one-based: a stored level of 0 is shown as 1.
-		m_titleText.text = string.Format(DDLocalizationManager.GetText("HeroPanel.Title"), (int)(DDPlayerData.CurrentHeroLevel + 1));
+		m_titleText.text = string.Format(DDLocalizationManager.GetText("HeroPanel.Title"), DDPlayerData.CurrentHeroLevel + 1);
 		m_currentDetailText.text = string.Format(DDLocalizationManager.GetText("HeroPanel.Earning"), DDPlayerData.HeroEarningPerTap);
 		
 		if (DDPlayerData.IsHeroMaxLevel())

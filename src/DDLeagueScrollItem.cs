@@ -101,7 +101,7 @@ public class DDLeagueScrollItem : DDScrollItem {
 				m_lockedText.text = string.Empty;
 				// This branch is never reached for league 0, so stepping back one always names a
 				// valid earlier league.
-				m_lockedText.text = string.Format(DDLocalizationManager.GetText("Common.PrevItemNeeded"), DDLocalizationManager.GetText("League." + ((LeagueTypes)(m_leagueType - 1)).ToString() + ".Name"));
+				m_lockedText.text = string.Format(DDLocalizationManager.GetText("Common.PrevItemNeeded"), DDLocalizationManager.GetText("League." + (m_leagueType - 1).ToString() + ".Name"));
 				m_titleText.enabled = false;
 				m_orgPriceText.enabled = false;
 				m_earningText.enabled = false;

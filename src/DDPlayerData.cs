@@ -820,8 +820,8 @@ public static class DDPlayerData
 	{
 		for (int i = 0; i < (int)CompanyTypes.TypeCount; ++i)
 		{
-			m_companyBoughtList[(int)i] = false;
-			m_companyCurrentPriceList[(int)i] = 0;
+			m_companyBoughtList[i] = false;
+			m_companyCurrentPriceList[i] = 0;
 		}
 		CalculateAll();
 	}
@@ -1128,8 +1128,7 @@ public static class DDPlayerData
 
 		// The level index can only be reached after IsAllRewardedAchievement has ruled out an
 		// index past the end of LevelInfoList.
-		DDAchievementLevelInfo levelInfo = DDAchievementDataManager.GetAchievmentInfo(achievementType).LevelInfoList[(int)m_nextAchievementLevelList[(int)achievementType]];
-		if (m_achievedValueList[(int)achievementType] >= DDAchievementDataManager.GetAchievmentInfo(achievementType).LevelInfoList[(int)m_nextAchievementLevelList[(int)achievementType]].GoalValue)
+		if (m_achievedValueList[(int)achievementType] >= DDAchievementDataManager.GetAchievmentInfo(achievementType).LevelInfoList[m_nextAchievementLevelList[(int)achievementType]].GoalValue)
 			return true;
 		return false;
 	}

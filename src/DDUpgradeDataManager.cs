@@ -230,13 +230,11 @@ public class DDUpgradeDataManager {
 
     // Return price
     public static System.Numerics.BigInteger GetHeroLevelUpPrice(int level) {
-        System.Numerics.BigInteger ret = 0;
          // This overwrites the loaded hero base price, and the change persists for later calls.
          if (DDGameManager.Instance.m_useInitialValueForTest) {
             m_heroInfo.BasePrice = (int)DDGameManager.Instance.m_initialHeroBasePriceForTest;
         }
-        ret = HeroRecursiveSumLevelUpPrice(level, m_heroInfo.BasePrice);
-        return ret;
+        return HeroRecursiveSumLevelUpPrice(level, m_heroInfo.BasePrice);
     }
 
     private static System.Numerics.BigInteger HeroRecursiveSumLevelUpPrice(int level, System.Numerics.BigInteger value) {
@@ -246,7 +244,7 @@ public class DDUpgradeDataManager {
         
         // Each level adds value*rate/100000 using integer division. With rate 5000 and value 1000,
         // that is 1000 -> 1050. Small values whose increase rounds to 0 stop growing.
-        return HeroRecursiveSumLevelUpPrice(level - 1, (System.Numerics.BigInteger)(value + ((System.Numerics.BigInteger)m_heroInfo.AdditionalPriceUpRatePerLevel * value) / 100000u));
+        return HeroRecursiveSumLevelUpPrice(level - 1, value + ((System.Numerics.BigInteger)m_heroInfo.AdditionalPriceUpRatePerLevel * value) / 100000u);
     }
 
     // Grade

@@ -30,7 +30,7 @@ public class DDGoodsPanel : DDPopUpPanel
 	{
 		// One row per goods index, 0 through 134; the same 135 is the total shown in the title.
 		// Each row gets its index, which later comes back as the goods type when bought.
-		for (int i = 0; i < 135; ++i)
+		for (int i = 0; i < (int)GoodsTypes.TypeCount; ++i)
 		{
 			GameObject obj = (GameObject)Instantiate(m_scrollItemPrefab);
 			obj.transform.SetParent(m_contentTransform);

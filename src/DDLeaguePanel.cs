@@ -23,7 +23,7 @@ public class DDLeaguePanel : DDPopUpPanel
 	protected void Start()
 	{
 		// Ten league rows, with indices 0 through 9 passed to SetInfo.
-		for (int i = 0; i < 10; ++i)
+		for (int i = 0; i < (int)LeagueTypes.TypeCount; ++i)
 		{
 			GameObject obj = (GameObject)Instantiate(m_scrollItemPrefab);
 			obj.transform.SetParent(m_contentTransform);

@@ -70,7 +70,7 @@ public class DDMainScene : DDScene
     /// <summary>
     /// 남은 아이템별 시간 리스트
     /// </summary>
-    float[] m_remainBoosterTimeList = new float[5];
+    float[] m_remainBoosterTimeList = new float[(int)BoosterTypes.MaxCount];
 
     /// <summary>
     /// 남은 기 시간
@@ -513,7 +513,7 @@ public class DDMainScene : DDScene
         m_boosterAdditionalBonusRatePerTap = 0;
         m_boosterAdditionalBonusRatePerSec = 0;
         // There are always five booster slots, matching the length of m_remainBoosterTimeList.
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < (int)BoosterTypes.MaxCount; i++)
         {
             RemainBoosterTimeList[i] -= Time.deltaTime;
 
@@ -802,7 +802,7 @@ public class DDMainScene : DDScene
     /// </summary>
     public void ResetBooster()
     {
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < (int)BoosterTypes.MaxCount; i++)
         {
             m_remainBoosterTimeList[i] = 0;
         }

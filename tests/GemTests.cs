@@ -5,7 +5,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issue 5: boosters, reward ads, deliveries, achievements, the in-app shop, analytics.</summary>
+/// <summary>Boosters, reward ads, deliveries, achievements, the in-app shop, analytics.</summary>
 public class GemTests
 {
     static void StartWithTestSave()

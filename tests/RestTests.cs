@@ -5,7 +5,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 7: time away, the auto-clicker check, reminders, sound, quit, pause, debug tools, left-over parts.</summary>
+/// <summary>Time away, the auto-clicker check, reminders, sound, quit, pause, debug tools, left-over parts.</summary>
 public class RestTests
 {
     [Fact]

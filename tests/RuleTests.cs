@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>The rules the first jobs rest on: prices, grades, the earning formula.</summary>
+/// <summary>The rules the jobs rest on: prices, grades, the earning formula.</summary>
 public class RuleTests
 {
     [Fact]

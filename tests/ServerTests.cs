@@ -10,7 +10,7 @@ using UnityEngine;
 using Xunit;
 using GameServer = server::GameServer;
 
-/// <summary>Issue 6: settings, coupons, cloud save and load, sign-in, against the server stand-in on loopback.</summary>
+/// <summary>Settings, coupons, cloud save and load, sign-in, against the server stand-in on loopback.</summary>
 public class ServerTests : IDisposable
 {
     readonly GameServer m_server;

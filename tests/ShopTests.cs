@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issue 4: the shops, gacha, goods and loot boxes, from the test save (100만원, 50 gems, supporter 1 at Lv.4).</summary>
+/// <summary>The shops, gacha, goods and loot boxes, from the test save (100만원, 50 gems, supporter 1 at Lv.4).</summary>
 public class ShopTests
 {
     static void StartWithTestSave()

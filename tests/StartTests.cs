@@ -2,7 +2,7 @@ using System.Numerics;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 3: start, tapping, idle income, hero level-up, saving.</summary>
+/// <summary>Start, tapping, idle income, hero level-up, saving.</summary>
 public class StartTests
 {
     [Fact]
